@@ -1,0 +1,69 @@
+using System;
+using System.Reflection;
+using VelviNex.Core.Common.Contracts;
+using log4net;
+using log4net.Config;
+
+namespace VelviNex.Core.Common.Logging
+{
+    public class Log4NetLogger : ILogger
+    {
+        private readonly bool _useXmlConfiguration;
+        private readonly Type _type;
+        private readonly ILog _log;
+
+        public Log4NetLogger(Type type, bool useXmlConfiguration) : this(type)
+        {
+            _useXmlConfiguration = useXmlConfiguration;
+
+            XmlConfigurator.Configure();
+        }
+        public Log4NetLogger(Type type)
+        {
+            _type = type;
+
+            if (!_useXmlConfiguration)
+            {
+                BasicConfigurator.Configure();
+            }
+
+            // The logger is named after the given type, so per-type log settings apply to it.
+            _log = LogManager.GetLogger(type);
+
+            // Writes the startup lines at Debug level, so they appear only when debug output is
+            // enabled.
+            PrintInfo();
+        }
+
+        public void PrintInfo()
+        {
+            _log.Debug("Logger Initialized Successfully");
+            // Takes the assembly that defines the concrete log object, so the full name logged
+            // below carries the logging library's name and version.
+            var runtimeInfo = Assembly.GetAssembly(_log.GetType());
+
+            _log.Debug("Runtime Data: " + runtimeInfo.FullName);
+            _log.Debug(string.Format("Logging For Type {0}", _type));
+        }
+
+        public void Debug(object message)
+        {
+            _log.Debug(message);
+        }
+
+        public void Error(object message)
+        {
+            _log.Error(message);
+        }
+
+        public void Warn(object message)
+        {
+            _log.Warn(message);
+        }
+
+        public void Info(object message)
+        {
+            _log.Info(message);
+        }
+    }
+}
