@@ -151,7 +151,7 @@ namespace VelviNex.Business.Services
             // be misaligned.
             if (_importJobResponse.ErrorCount > 0) return;
 
-            var orderServices = new List<OrderService>();
+            var orderServices = new List<Entities.OrderService>();
             int i = 0;
 
             try

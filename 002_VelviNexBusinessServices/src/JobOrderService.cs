@@ -136,7 +136,7 @@ namespace VelviNex.Business.Services
 
                     // the service value is null so create a new one 
 
-                    var orderService = new OrderService
+                    var orderService = new Entities.OrderService
 
                     {
                         JobId = jobOrderInfo.JobId,

@@ -80,7 +80,7 @@ namespace VelviNex.Business.Services
             var service = HardcodedLookups.Services.Instance.Repository.FirstOrDefault(s => s.ServiceDesc.Equals(serviceDescription));
             if (!(service is null))
             {
-                var orderService = new OrderService()
+                var orderService = new Entities.OrderService()
                                    {
                                        JobId = orderPreOrder.Order.JobId,
                                        OrderId = orderPreOrder.Order.OrderId,

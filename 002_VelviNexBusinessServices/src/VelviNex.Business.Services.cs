@@ -507,7 +507,7 @@ namespace VelviNex.Business.Services
             _unitOfWork = unitOfWork;
         }
 
-        public void AddRange(List<OrderService> toAdd)
+        public void AddRange(List<Entities.OrderService> toAdd)
         {
             _orderServiceRepository.AddRange(toAdd);
             _unitOfWork.Commit();
@@ -519,7 +519,7 @@ namespace VelviNex.Business.Services
             _unitOfWork.Commit();
         }
 
-        public void Delete(List<OrderService> toDestroy)
+        public void Delete(List<Entities.OrderService> toDestroy)
         {
             foreach (var destroy in toDestroy)
             {
@@ -533,7 +533,7 @@ namespace VelviNex.Business.Services
         {
 
             var fromDb =
-                new List<OrderService>(
+                new List<Entities.OrderService>(
                     _orderServiceRepository.GetMany(candidate => candidate.OrderId == orderId && candidate.ServiceId == serviceId && candidate.JobId == jobId));
             if (fromDb.Count > 0)
             {
@@ -541,14 +541,14 @@ namespace VelviNex.Business.Services
             }
             _unitOfWork.Commit();
         }
-        public List<OrderService> GetByOrderId(int orderId)
+        public List<Entities.OrderService> GetByOrderId(int orderId)
         {
             return
-                new List<OrderService>(_orderServiceRepository.GetMany(osj => osj.OrderId == orderId))
+                new List<Entities.OrderService>(_orderServiceRepository.GetMany(osj => osj.OrderId == orderId))
                 ;
         }
 
-        public void Save(OrderService orderService)
+        public void Save(Entities.OrderService orderService)
         {
             var fromDb = _orderServiceRepository.GetById((long)orderService.JobOrderServicesId);
             if (fromDb != null && fromDb.JobOrderServicesId > 0)

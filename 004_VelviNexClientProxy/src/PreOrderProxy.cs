@@ -1,7 +1,6 @@
 using VelviNex.Client.Contracts;
 using VelviNex.Client.Proxy.Core;
 using VelviNex.Entities;
-using VelviNex.Entities.Constants;
 using RestSharp;
 
 namespace VelviNex.Client.Proxy

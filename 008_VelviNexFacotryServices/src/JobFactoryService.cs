@@ -35,8 +35,8 @@ namespace VelviNex.Facotry.Services
 
             foreach (var packageKvp in packages)
             {
-                // Only slots 1 to 6 exist on Order, so a seventh or later package is silently
-                // dropped. Slots with no package keep whatever value they already had.
+                // Order has slots 1 to 10, so an eleventh or later package is dropped. Slots with
+                // no package keep whatever value they already had.
                 switch (packageKvp.Key)
                 {
                     case 1:
@@ -67,6 +67,26 @@ namespace VelviNex.Facotry.Services
                     case 6:
                         order.P6 = packageKvp.Value.P;
                         order.Q6 = packageKvp.Value.Q;
+                        break;
+
+                    case 7:
+                        order.P7 = packageKvp.Value.P;
+                        order.Q7 = packageKvp.Value.Q;
+                        break;
+
+                    case 8:
+                        order.P8 = packageKvp.Value.P;
+                        order.Q8 = packageKvp.Value.Q;
+                        break;
+
+                    case 9:
+                        order.P9 = packageKvp.Value.P;
+                        order.Q9 = packageKvp.Value.Q;
+                        break;
+
+                    case 10:
+                        order.P10 = packageKvp.Value.P;
+                        order.Q10 = packageKvp.Value.Q;
                         break;
                 }
             }

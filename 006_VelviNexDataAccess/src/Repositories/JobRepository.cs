@@ -37,8 +37,8 @@ namespace VelviNex.DataAccess.Repositories
                 new SqlParameter("@JobID", jobId)
             };
 
-            // First throws if the procedure returns no row for this job.
-            return DataContext.Database.SqlQuery<JobInfo>("JobInfoGetByID @JobID", parameters.ToArray()).First();
+            // Null when the procedure returns no row for this job.
+            return DataContext.Database.SqlQuery<JobInfo>("JobInfoGetByID @JobID", parameters.ToArray()).FirstOrDefault();
         }
 
         public JobDetailReport GetJobDetailReport(int jobId)

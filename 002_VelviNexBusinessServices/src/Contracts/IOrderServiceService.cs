@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using VelviNex.Entities;
+
+namespace VelviNex.Business.Contracts
+{
+    /// <summary>
+    /// Reads, saves and deletes the services of orders.
+    /// </summary>
+    public interface IOrderServiceService
+    {
+        void AddRange(List<OrderService> toAdd);
+        void Delete(int orderId);
+        void Delete(List<OrderService> toDestroy);
+        void Delete(int serviceId, int jobId, int orderId);
+        List<OrderService> GetByOrderId(int orderId);
+        void Save(OrderService orderService);
+    }
+}

@@ -1,0 +1,9 @@
+using VelviNex.DataAccess.Core;
+using VelviNex.Entities;
+
+namespace VelviNex.DataAccess.Contracts
+{
+    public interface IPrintSizeRepository : IRepository<PrintSize>
+    {
+    }
+}
