@@ -67,8 +67,8 @@ namespace VelviNex.Client.Proxy.Core
 
             _logger.Info(string.Format("Login Status: {0}", response.StatusCode));
 
-            // On any status other than OK the stored token is left unchanged, so a failed sign-in
-            // returns the previous token, or null if there is none.
+            // A failed sign-in drops the stored token, so it returns null.
+            _token = null;
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 _token = _responseDeserializer.Deserialize<Token>(response);
