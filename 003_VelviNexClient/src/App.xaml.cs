@@ -139,9 +139,8 @@ namespace VelviNex.Client
                 Configurator.Instance["userName"] = "";
             if (Configurator.Instance["apiClientId"] == null)
                 Configurator.Instance["apiClientId"] = "velvinex";
-            // Unlike the keys around it, apiBaseUrl is overwritten on every start, so a changed
-            // saved value never survives a restart.
-            Configurator.Instance["apiBaseUrl"] = "http://api.service.example/";
+            if (Configurator.Instance["apiBaseUrl"] == null)
+                Configurator.Instance["apiBaseUrl"] = "http://api.service.example/";
             if (Configurator.Instance["dp2ApiBaseUrl"] == null)
                 Configurator.Instance["dp2ApiBaseUrl"] = "http://www.photolab.example";
             if (Configurator.Instance["accessToken"] == null)

@@ -9,6 +9,8 @@ namespace VelviNex.Client.Login
         public LoginView()
         {
             InitializeComponent();
+            // The Login button binds to this view model, and StartupLogin reads it back.
+            DataContext = LoginViewModel = new LoginViewModel();
         }
 
         /// <summary>
