@@ -22,7 +22,7 @@ namespace VelviNex.Business.Services
 
         public JobOpen Get(int jobId)
         {
-            return _jobOpenRepository.GetById(jobId);
+            return _jobOpenRepository.Get(o => o.JobId == jobId);
         }
 
         /// <summary>
@@ -48,6 +48,7 @@ namespace VelviNex.Business.Services
             {
                 original.CloseDate = null;
                 original.IsOpen = true;
+                original.OpenDate = jobOpen.OpenDate;
                 original.Computer = jobOpen.Computer;
                 _jobOpenRepository.Update(original);
             }
@@ -59,9 +60,8 @@ namespace VelviNex.Business.Services
 
         public void Close(int id)
         {
-            // Throws a NullReferenceException if the job was never opened, because no record
-            // exists.
             var original = _jobOpenRepository.Get(o => o.JobId == id);
+            if (original == null) return;
             original.IsOpen = false;
             original.CloseDate = DateTime.Now;
             original.Computer = string.Empty;

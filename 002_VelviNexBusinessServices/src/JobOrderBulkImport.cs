@@ -97,13 +97,12 @@ namespace VelviNex.Business.Services
         private void BulkUpdateOrders(ImportJobRequest importJobRequest)
         {
             // need to get the order_id primary keys - this is ugly but with large volumes SQL auto increment is taking a priority
-            _orders =  _orderRepository.GetMany(o => o.JobId == importJobRequest.JobId).ToList();
+            _orders =  _orderRepository.GetMany(o => o.JobId == importJobRequest.JobId).OrderBy(o => o.Sequence).ToList();
 
             try
             {
                 int i = 0;
-                // Assumes the job's orders come back in the same order as ImportOrders, so order i
-                // pairs with import row i.
+                // Orders are taken in sequence order, so order i pairs with import row i.
                 int ordersCount = _orders.Count();
                 int importOrderCount = importJobRequest.ImportOrders.Count();
                 

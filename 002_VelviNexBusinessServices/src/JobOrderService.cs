@@ -89,9 +89,9 @@ namespace VelviNex.Business.Services
                         subjectData.SchoolId = job.SchoolId;
                         subjectData = _subjectDataRepository.Add(subjectData);
                         _unitOfWork.Commit();
-                        // The RecId change is on the read-only info object; it persists only if
-                        // that object is tracked.
+                        // The info object is read-only, so the stored order is linked as well.
                         currentOrder.CurrentOrder.RecId = subjectData.SubjectInfoId;
+                        _orderRepository.GetById(currentOrder.CurrentOrder.OrderId).RecId = subjectData.SubjectInfoId;
                         _unitOfWork.Commit();
                     }
 

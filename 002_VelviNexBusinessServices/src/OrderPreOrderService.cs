@@ -28,12 +28,10 @@ namespace VelviNex.Business.Services
         {
            var order = SaveOrder(orderPreOrder);
 
-           // Services are removed by OrderId, so a newly added order must already have its key
-           // here; the shown code commits only after this point.
+           // Services are removed by OrderId; a new order got its key when SaveOrder committed it.
            RemoveExistingServices(order.OrderId);
 
-           // The services use orderPreOrder.Order.OrderId, which for a new order is the OrderId
-           // before the add returned.
+           // The services use orderPreOrder.Order.OrderId, the instance Add returned.
            SaveServices(orderPreOrder);
 
             _unitOfWork.Commit();
@@ -51,6 +49,7 @@ namespace VelviNex.Business.Services
             else
             {
                 order = _orderRepository.Add(orderPreOrder.Order);
+                _unitOfWork.Commit();
             }
             return order;
         }
@@ -68,8 +67,7 @@ namespace VelviNex.Business.Services
             if(orderPreOrder.PreOrderData.Retouching.GetValueOrDefault())
                 AddOrderService(orderPreOrder, "Facial _Retouching");
 
-            // This runs on the Retouching flag too, so one retouching flag adds both services.
-            if (orderPreOrder.PreOrderData.Retouching.GetValueOrDefault())
+            if (orderPreOrder.PreOrderData.Spray.GetValueOrDefault())
                 AddOrderService(orderPreOrder, "_Spray");
         }
 

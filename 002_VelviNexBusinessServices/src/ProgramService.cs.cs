@@ -18,6 +18,11 @@ namespace VelviNex.Business.Services
 			_unitOfWork = unitOfWork;
 			_accountRepository = accountRepository;
 		}
+		public Program Get(int programId)
+		{
+			return _programRepository.GetById(programId);
+		}
+
 		public IEnumerable<Program> GetForAccount(string username)
 		{
 			var account = _accountRepository.GetByUserName(username);

@@ -45,6 +45,7 @@ namespace VelviNex.Business.Services
 		    {
 				_schoolFieldRepository.Update(value);
 		    }
+		    _unitOfWork.Commit();
 		    return value;
 	    }
     }

@@ -50,7 +50,7 @@ namespace VelviNex.Business.Services
                 AllFields = allFields,
                 Folders = folders,
                 JobName = job.JobName,
-                ProgramNumber = job.ProgramId.ToString(),
+                ProgramNumber = _jobRepository.GetJobInfoById(jobId).ProgramNumber,
                 JobsFieldList = jobsFields,
                 Orders = new Dictionary<int, Order>()
             };
@@ -75,7 +75,7 @@ namespace VelviNex.Business.Services
             {
                 foreach (var current in jobDetails.Orders.Values)
                 {
-                    if (current.RecId > 0)
+                    if (current.RecId > 0 && osd.Any(josdi => josdi.Sequence == current.Sequence))
                     {
                         var dbSubjectData = osd.First(josdi => josdi.Sequence == current.Sequence);
                         SubjectData subject = new SubjectData
@@ -246,7 +246,8 @@ namespace VelviNex.Business.Services
         public JobDetailReport GetJobDetailReport(int jobId)
         {
             var report = _jobRepository.GetJobDetailReport(jobId);
-            report.JobType = GetJobType(report.Job.JobTypeId);
+            if (report.Job != null)
+                report.JobType = GetJobType(report.Job.JobTypeId);
             return report;
         }
 
@@ -432,11 +433,17 @@ namespace VelviNex.Business.Services
             var validated = new List<Order>();
             foreach (var order in toSave)
             {
+                // Existing orders are updated, as in Save(Order); only new ones are added.
+                if (order.OrderId > 0)
+                {
+                    if (order.AccountId == account.AccountId) _orderRepository.Update(order);
+                    continue;
+                }
                 order.AccountId = account.AccountId;
                 validated.Add(order);
             }
 
-            _orderRepository.AddRange(toSave);
+            _orderRepository.AddRange(validated);
             _unitOfWork.Commit();
             return toSave;
         }
@@ -494,6 +501,14 @@ namespace VelviNex.Business.Services
             return order;
         }
 
+        /// <summary>
+        /// The highest sequence with an image in the job, or 0.
+        /// </summary>
+        public int GetMaxSequence(int jobId)
+        {
+            return _orderRepository.GetMaxSequence(jobId);
+        }
+
     }
 
     public class OrderServiceService : IOrderServiceService
@@ -546,6 +561,14 @@ namespace VelviNex.Business.Services
             return
                 new List<Entities.OrderService>(_orderServiceRepository.GetMany(osj => osj.OrderId == orderId))
                 ;
+        }
+
+        /// <summary>
+        /// The order's services with their descriptions.
+        /// </summary>
+        public IEnumerable<OrderServiceInfo> GetOrderServices(int orderId)
+        {
+            return _orderServiceRepository.GetByOrderId(orderId);
         }
 
         public void Save(Entities.OrderService orderService)

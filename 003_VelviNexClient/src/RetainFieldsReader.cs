@@ -17,7 +17,7 @@ namespace VelviNex.Client
         /// subjectData is passed by ref but only its members are changed; the reference itself is
         /// never replaced.
         /// </summary>
-        public void Read(IDictionary<string, JobFieldInfo> fields, ref SubjectData subjectData)
+        public void Read(IDictionary<string, JobFieldInfo> fields, ref Entities.SubjectData subjectData)
         {
             if (subjectData == null)
             {

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Web.Http;
+using System.Web.Http.Dispatcher;
 using Autofac;
 using Velvinex.DataAccess.Imports.Core;
 using VelviNex.Api.Core;
@@ -55,6 +57,7 @@ namespace VelviNex.Api
             overrides?.Invoke(builder);
 
             var config = new HttpConfiguration();
+            config.Services.Replace(typeof(IAssembliesResolver), new ControllerAssemblies());
             config.MapHttpAttributeRoutes();
             config.Formatters.Remove(config.Formatters.XmlFormatter);
             config.IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.Always;
@@ -62,6 +65,18 @@ namespace VelviNex.Api
             config.DependencyResolver = new AutofacResolver(builder.Build());
 
             return new ListenerHost(url, new HttpServer(config));
+        }
+
+        /// <summary>
+        /// Controllers are looked for in this assembly only, not in every assembly the process
+        /// has loaded.
+        /// </summary>
+        private class ControllerAssemblies : IAssembliesResolver
+        {
+            public ICollection<Assembly> GetAssemblies()
+            {
+                return new[] { typeof(Program).Assembly };
+            }
         }
     }
 }

@@ -18,5 +18,6 @@ namespace VelviNex.Business.Contracts
         void DeleteInfo(int jobId, int sequence);
         Order InsertOrderInfo(int jobId, int sequence, string username);
         Order InsertOrderInfo_v4(int jobId, int sequence, string username);
+        int GetMaxSequence(int jobId);
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using VelviNex.Entities;
+using VelviNex.Entities.ReadOnly;
 
 namespace VelviNex.Business.Contracts
 {
@@ -13,6 +14,7 @@ namespace VelviNex.Business.Contracts
         void Delete(List<OrderService> toDestroy);
         void Delete(int serviceId, int jobId, int orderId);
         List<OrderService> GetByOrderId(int orderId);
+        IEnumerable<OrderServiceInfo> GetOrderServices(int orderId);
         void Save(OrderService orderService);
     }
 }

@@ -8,6 +8,7 @@ namespace VelviNex.Business.Contracts
     /// </summary>
     public interface IProgramService
     {
+        Program Get(int programId);
         IEnumerable<Program> GetForAccount(string username);
         void Save(Program program, string username);
         void Delete(int programId, string username);

@@ -18,7 +18,7 @@ namespace VelviNex.Client.Core
         /// </summary>
         /// <param name="subjectData">The subject data.</param>
         /// <param name="schoolName">Name of the school.</param>
-        public BarCodeLabel(SubjectData subjectData, string schoolName, string sort)
+        public BarCodeLabel(Entities.SubjectData subjectData, string schoolName, string sort)
         {
             InitializeComponent();
 

@@ -7,6 +7,8 @@ using VelviNex.Entities.ReadOnly;
 
 namespace VelviNex.Client.JobOrder
 {
+    using SubjectData = VelviNex.Entities.SubjectData;
+
     /// <summary>
     /// Copies values of fields flagged as retained between a static field map and a subject record,
     /// so chosen values carry over from one subject entry to the next.

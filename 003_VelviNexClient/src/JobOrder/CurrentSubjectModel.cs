@@ -4,6 +4,8 @@ using System;
 
 namespace VelviNex.Client.JobOrder
 {
+    using SubjectData = VelviNex.Entities.SubjectData;
+
     /// <summary>
     /// Bindable view of the subject record being viewed, edited or added; setters write straight
     /// into the wrapped SubjectData.

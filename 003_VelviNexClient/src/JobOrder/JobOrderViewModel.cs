@@ -278,7 +278,7 @@ namespace VelviNex.Client.JobOrder
         {
             // A blank subject is saved first so that it gets a SubjectInfoId, which the order then
             // refers to through RecId.
-            var subject = new SubjectData { SchoolId = SchoolId, FirstName = string.Empty, LastName = string.Empty };
+            var subject = new Entities.SubjectData { SchoolId = SchoolId, FirstName = string.Empty, LastName = string.Empty };
             subject = _subjectDataProxy.Save(subject);
             
             CurrentSubject.Load(subject, false);

@@ -16,7 +16,7 @@ namespace VelviNex.Client.JobOrder
         /// Mutates the JobFieldInfo values in place; the dictionary itself is never replaced, so
         /// the ref is not needed for the writes to be seen by the caller.
         /// </summary>
-        public void Write(ref IDictionary<string, JobFieldInfo> fields, SubjectData subjectData)
+        public void Write(ref IDictionary<string, JobFieldInfo> fields, Entities.SubjectData subjectData)
         {
             // With no subject there is nothing to carry over, and the previously retained values
             // are left as they were.

@@ -21,6 +21,7 @@ namespace VelviNex.Client.Preorder
         public PreorderView()
         {
             InitializeComponent();
+            DataContext = App.Resolve<PreorderViewmodel>();
         }
 
         /// <summary>

@@ -1,7 +1,5 @@
 using VelviNex.Client.Contracts;
 using VelviNex.Client.Core;
-using VelviNex.Client.JobList;
-using VelviNex.Client.Layout;
 using VelviNex.Client.Properties;
 using VelviNex.Core.Common.Contracts;
 using VelviNex.Entities;
@@ -16,6 +14,8 @@ using VelviNex.Core.Common.Logging;
 
 namespace VelviNex.Client.Preorder
 {
+    using School = VelviNex.Entities.School;
+
     /// <summary>
     /// Backs the new preorder window; validates the entries in a fixed order and saves one PreOrder
     /// on Continue.
@@ -342,9 +342,6 @@ namespace VelviNex.Client.Preorder
         }
 
 
-        /// <summary>
-        /// Raises change notice under "IsShowInfo", not this property's name.
-        /// </summary>
         public bool IsShowInfoPage
         {
             get { return _isShowInfo; }
@@ -352,7 +349,7 @@ namespace VelviNex.Client.Preorder
             {
                 if (_isShowInfo == value) return;
                 _isShowInfo = value;
-                OnPropertyChanged("IsShowInfo");
+                OnPropertyChanged(nameof(IsShowInfoPage));
             }
         }
 

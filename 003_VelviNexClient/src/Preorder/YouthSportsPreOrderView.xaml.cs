@@ -1,5 +1,4 @@
 using VelviNex.Client.Core;
-using VelviNex.Client.Layout;
 using VelviNex.Entities;
 
 using System;
@@ -19,6 +18,7 @@ namespace VelviNex.Client.Preorder
         public YouthSportsPreOrderView()
         {
             InitializeComponent();
+            DataContext = App.Resolve<YouthSportsPreorderViewModel>();
             // Dates before today plus 5 days for the shoot, or plus 45 for the last order date,
             // cannot be picked in the calendars.
             ShootDatePicker.DisplayDate = DateTime.Now.AddDays(5);

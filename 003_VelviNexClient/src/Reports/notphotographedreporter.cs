@@ -11,6 +11,7 @@ using System.Windows.Forms;
 namespace VelviNex.Client.Reports
 {
     using School = VelviNex.Entities.School;
+    using SubjectData = VelviNex.Entities.SubjectData;
 
     /// <summary>
     /// Does all its work in the constructor: it loads the job's school, the school's subjects and

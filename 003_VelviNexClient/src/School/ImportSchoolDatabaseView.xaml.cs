@@ -164,7 +164,6 @@ namespace VelviNex.Client.School
             }
             else
             {
-                _progressWindow.ShowDialog();
                 _messageBoxService.Show(string.Format("Imported {0} records.", _importedRecords));
                 return;
             }
@@ -206,7 +205,7 @@ namespace VelviNex.Client.School
                         subject.Coach = FillIn(cbCoach, viewModel, oRow);
                         if (subject.Coach != null && subject.Coach.Length > 70)
                         {
-                            throw new DataException("Coach '" + subject.Coach + "' is too long.  This field cannot exceed 40 charaters.");
+                            throw new DataException("Coach '" + subject.Coach + "' is too long.  This field cannot exceed 70 charaters.");
                         }
                         subject.Custom1 = FillIn(cbCustom1, viewModel, oRow);
                         if (subject.Custom1 != null && subject.Custom1.Length > 40)
@@ -268,7 +267,7 @@ namespace VelviNex.Client.School
                         subject.League = FillIn(cbLeague, viewModel, oRow);
                         if (subject.League != null && subject.League.Length > 50)
                         {
-                            throw new DataException("League '" + subject.League + "' is too long.  This field cannot exceed 40 charaters.");
+                            throw new DataException("League '" + subject.League + "' is too long.  This field cannot exceed 50 charaters.");
                         }
                         subject.Parent1 = FillIn(cbParent1, viewModel, oRow);
                         if (subject.Parent1 != null && subject.Parent1.Length > 40)
@@ -322,7 +321,7 @@ namespace VelviNex.Client.School
                         subject.Title = FillIn(cbTitle, viewModel, oRow);
                         if (subject.Title != null && subject.Title.Length > 6)
                         {
-                            throw new DataException("Title '" + subject.Title + "' is too long.  This field cannot exceed 40 charaters.");
+                            throw new DataException("Title '" + subject.Title + "' is too long.  This field cannot exceed 6 charaters.");
                         }
                         subject.Town = FillIn(cbTown, viewModel, oRow);
                         if (subject.Town != null && subject.Town.Length > 40)

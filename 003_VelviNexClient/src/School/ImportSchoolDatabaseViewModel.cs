@@ -6,7 +6,6 @@ using VelviNex.Core.FileReader;
 using VelviNex.Core.FileWriter;
 using VelviNex.Entities;
 using VelviNex.Entities.ReadOnly;
-using Microsoft.Reporting.WinForms;
 using ImageConn.Entities;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -17,13 +16,13 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Image = System.Drawing.Image;
-using VelviNex.Client.Pages;
 using VelviNex.Client.Reports;
 
 
 namespace VelviNex.Client.School
 {
     using School = VelviNex.Entities.School;
+    using SubjectData = VelviNex.Entities.SubjectData;
 
     //This class holds records until they get saved
     
@@ -101,7 +100,7 @@ namespace VelviNex.Client.School
         }
         internal void loadSchools(ListBox schools)
         {
-            List<School> schoolsUnassocWithDatabases = _schoolProxy.GetForAccount(false);
+            IEnumerable<School> schoolsUnassocWithDatabases = _schoolProxy.GetForAccount(false);
 
             foreach (School thisSchool in schoolsUnassocWithDatabases)
             {

@@ -3,6 +3,8 @@ using VelviNex.Entities;
 
 namespace VelviNex.Client.School
 {
+    using SubjectData = VelviNex.Entities.SubjectData;
+
     public partial class StudentLookup : Window
     {
         public StudentLookupResult Result;

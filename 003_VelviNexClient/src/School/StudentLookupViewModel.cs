@@ -5,6 +5,8 @@ using VelviNex.Entities;
 
 namespace VelviNex.Client.School
 {
+    using SubjectData = VelviNex.Entities.SubjectData;
+
     internal class StudentLookupViewModel : BindableBase
     {
         private ListBox _studentsListing;

@@ -45,9 +45,9 @@ namespace VelviNex.Api.Core
         private async Task Serve(HttpListenerContext context)
         {
             var response = context.Response;
+            var request = new HttpRequestMessage(new HttpMethod(context.Request.HttpMethod), context.Request.Url);
             try
             {
-                var request = new HttpRequestMessage(new HttpMethod(context.Request.HttpMethod), context.Request.Url);
                 var body = new MemoryStream();
                 context.Request.InputStream.CopyTo(body);
                 request.Content = new ByteArrayContent(body.ToArray());
@@ -78,6 +78,9 @@ namespace VelviNex.Api.Core
                 response.StatusCode = (int)HttpStatusCode.InternalServerError;
             }
             response.Close();
+            // Ends the request's dependency scope, and with it the database context.
+            request.DisposeRequestResources();
+            request.Dispose();
         }
 
         public void Dispose()

@@ -15,7 +15,7 @@ namespace VelviNex.Client.Print.CardStock
         /// <summary>
         /// Draws one subject into cell (column, row); the base draws nothing.
         /// </summary>
-        public virtual void Print(SubjectData subjectData, string schoolName, SortOrder.SortOrder sortOrder, int column, int row,
+        public virtual void Print(Entities.SubjectData subjectData, string schoolName, SortOrder.SortOrder sortOrder, int column, int row,
             Graphics graphics)
         {
         }
