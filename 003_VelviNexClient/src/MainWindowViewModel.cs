@@ -336,10 +336,10 @@ namespace VelviNex.Client
             var preOrderJobTypeSelectionView = new PreOrderJobTypeSelectionView();
             preOrderJobTypeSelectionView.ShowDialog();
 
-            // The selected type is read before the Cancel check, but it is only used when the
-            // dialog was not cancelled.
+            // The selected type is used only when the dialog was not cancelled and a type was
+            // chosen; closing it through the title bar leaves the type Invalid.
             PreOrderJobTypes jobTypes = preOrderJobTypeSelectionView.SelectedJobType;
-            if (preOrderJobTypeSelectionView.Cancel)
+            if (preOrderJobTypeSelectionView.Cancel || jobTypes == PreOrderJobTypes.Invalid)
                 return;
             // HighSchool and HighSchoolSports pass true to SetDatabaseFlag, while College and
             // YouthSports pass false; Unknown and Event only show a message.

@@ -32,7 +32,6 @@ namespace VelviNex.Client
                 return;
             }
 
-            // Dictionary order decides which retained fields get handled before the loop stops.
             var retained = fields
                 .Where(f => f.Value.IsActive && f.Value.IsRetain);
 
@@ -40,9 +39,7 @@ namespace VelviNex.Client
             {
                 if (string.IsNullOrWhiteSpace(pair.Value.RetainValue))
                 {
-                    // This ends the whole method, not just this field, so every retained field
-                    // after the first blank value is also left unfilled.
-                    return;
+                    continue;
                 }
 
                 // Keys must match these names exactly; unknown keys are skipped silently.
@@ -129,7 +126,7 @@ namespace VelviNex.Client
                             subjectData.Grade = pair.Value.RetainValue;
                         }
                         break;
-                    case "Birthdate":
+                    case "DateOfBirth":
                         if (string.IsNullOrEmpty(subjectData.Birthdate))
                         {
                             subjectData.Birthdate = pair.Value.RetainValue;

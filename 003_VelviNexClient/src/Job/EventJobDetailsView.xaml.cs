@@ -4,6 +4,7 @@ namespace VelviNex.Client.Job
 
     using VelviNex.Client.Contracts;
     using VelviNex.Client.Core;
+    using VelviNex.Client.JobOrder;
 
     /// <summary>
     /// Interaction logic for EventJobDetailsView.xaml

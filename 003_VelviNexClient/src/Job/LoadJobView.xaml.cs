@@ -22,6 +22,7 @@ namespace VelviNex.Client.Job
         public LoadJobView()
         {
             InitializeComponent();
+            DataContext = App.Resolve<LoadJobViewModel>();
             _messageBoxService = App.Resolve<IMessageBoxService>();
             _jobOpenProxy = App.Resolve<IJobOpenProxy>();
         }

@@ -25,7 +25,7 @@ namespace VelviNex.Client.Job
             _schoolProxy = schoolProxyContract;
             _messageBoxService = messageBoxService;
             InitializeComponent();
-            Style = (Style)FindResource(typeof(Window));
+            Style = (Style)TryFindResource(typeof(Window));
         }
 
         private void CreateNewJobClick(object sender, RoutedEventArgs e)
@@ -61,17 +61,17 @@ namespace VelviNex.Client.Job
                     _messageBoxService.Warning("Please select a database");
                     return;
                 }
-                if (SchoolDatabases.SelectedItem is School school)
+                if (SchoolDatabases.SelectedItem is Entities.School school)
                     job.CurrentJob.SchoolId = school.SchoolId;
                 // An existing school keeps its SchoolId, which makes SaveJob skip saving the
                 // school.
-                job.CurrentSchool = SchoolDatabases.SelectedItem as School;
+                job.CurrentSchool = SchoolDatabases.SelectedItem as Entities.School;
             }
             else
             {
                 // A new School has no positive SchoolId yet, so SaveJob saves it first to obtain
                 // one.
-                job.CurrentSchool = new School();
+                job.CurrentSchool = new Entities.School();
                 job.CurrentJob.School = newDatabaseName.Text;
                 job.CurrentSchool.SchoolName = newDatabaseName.Text;
                 job.CurrentJob.DataEntry = true;

@@ -10,7 +10,7 @@ namespace VelviNex.Client.Job {
     private ISchoolProxyContract _schoolProxy;
     private IProgramProxyContract _programProxy;
     public Entities.Job CurrentJob;
-    public School CurrentSchool;
+    public Entities.School CurrentSchool;
     public string JobValidationError;
 
     public NewJobViewModel() {

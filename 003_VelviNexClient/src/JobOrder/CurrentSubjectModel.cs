@@ -398,6 +398,18 @@ namespace VelviNex.Client.JobOrder
             }
         }
 
+        public string Custom4
+        {
+            get { return _subjectData.Custom4; }
+            set
+            {
+                _subjectData.Custom4 = value;
+
+                OnPropertyChanged("Custom4");
+                _hasChanges = true;
+            }
+        }
+
         public string Uniform
         {
             get { return _subjectData.Uniform; }

@@ -23,7 +23,7 @@ namespace VelviNex.Client.JobOrder
         /// </summary>
         public List<CheckBox> CheckboxList;
         
-        private VelviNex.Client.Job.JobDetailsViewModel _dataContext;
+        private JobDetailsViewModel _dataContext;
         private ProgressWindow _progressWindow;
 
         public EventJobDetailsView()
@@ -108,7 +108,7 @@ namespace VelviNex.Client.JobOrder
         {
             // The owner must set DataContext to a JobDetailsViewModel before showing the window;
             // otherwise _dataContext is null and the next lines throw.
-            _dataContext = DataContext as VelviNex.Client.Job.JobDetailsViewModel;
+            _dataContext = DataContext as JobDetailsViewModel;
             var programs = _programProxy.GetForAccount();
             foreach (var program in programs)
             {

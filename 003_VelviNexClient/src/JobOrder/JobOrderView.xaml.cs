@@ -611,42 +611,7 @@ namespace VelviNex.Client.JobOrder
 
         private void OnClickJobDetials(object sender, RoutedEventArgs e)
         {
-            _viewModel.OnSaveCommand(sender);
-            Window window;
-            // Unknown job types fall back to the underclass details view.
-            switch (_viewModel.CurrentJob.JobType)
-            {
-                case "Event":
-                    window = new EventJobDetailsView();
-                    break;
-                case "Sport":
-                    window = new SportsJobDetailsView();
-                    break;
-                case "Underclass":
-                    window = new UnderclassJobDetailsView();
-                    break;
-                default:
-                    window = new UnderclassJobDetailsView();
-                    break;
-            }
-            var viewmodel = new JobDetailsViewModel();
-            viewmodel.Initialize(_viewModel.CurrentJobId);
-
-            window.DataContext = viewmodel;
-            if (window.ShowDialog().GetValueOrDefault())
-            {
-                // Field lists are reloaded and the subject re-read so the edited job fields apply;
-                // the message still asks the user to reopen the job.
-                CurrentJobFieldsList.InitFieldList(_viewModel.CurrentJobId);
-                _viewModel.CurrentFields.Initialize(_viewModel.CurrentJobId);
-                _viewModel.Initialize(_viewModel.CurrentJobId, _viewModel.CurrentOrder.OrderSeq);
-                if (_viewModel.CurrentSubject.SubjectInfoId > 0)
-                {
-                    _viewModel.LoadSubject(_viewModel.CurrentSubject.SubjectInfoId);
-                }
-                _viewModel.BindData();
-                _messageBoxService.Show("Please close job and reopen to view the changes");
-            }
+            _viewModel.OnJobDetailsCommand(sender);
         }
 
         private void ImagePreview_OnClick(object sender)

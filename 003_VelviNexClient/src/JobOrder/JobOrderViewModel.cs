@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
+using System.Windows;
 using VelviNex.Client.Contracts;
-using VelviNex.Client.ImageConn;
-using VelviNex.Client.Retain;
 using VelviNex.Client.Core;
 using VelviNex.Core.FileReader;
 using VelviNex.Entities;
@@ -40,7 +39,7 @@ namespace VelviNex.Client.JobOrder
 
         public event Action<bool> SendJobEnabledChanged;
 
-        public int CurrentFilterSet = 1;
+        public int CurrentFilterSet { get; set; } = 1;
 
 
         public JobOrderViewModel(
@@ -393,6 +392,50 @@ namespace VelviNex.Client.JobOrder
             BindData();
 
             OnPropertyChanged(string.Empty);
+        }
+
+        /// <summary>
+        /// Saves, then opens the details window of the job's type (unknown types get the underclass
+        /// one) on a fresh JobDetailsViewModel; after OK the field lists and the order are reloaded.
+        /// </summary>
+        public void OnJobDetailsCommand(object sender)
+        {
+            OnSaveCommand(sender);
+            Window window;
+            // Unknown job types fall back to the underclass details view.
+            switch (CurrentJob.JobType)
+            {
+                case "Event":
+                    window = new EventJobDetailsView();
+                    break;
+                case "Sport":
+                    window = new SportsJobDetailsView();
+                    break;
+                case "Underclass":
+                    window = new UnderclassJobDetailsView();
+                    break;
+                default:
+                    window = new UnderclassJobDetailsView();
+                    break;
+            }
+            var viewmodel = new JobDetailsViewModel();
+            viewmodel.Initialize(CurrentJobId);
+
+            window.DataContext = viewmodel;
+            if (window.ShowDialog().GetValueOrDefault())
+            {
+                // Field lists are reloaded and the subject re-read so the edited job fields apply;
+                // the message still asks the user to reopen the job.
+                CurrentJobFieldsList.InitFieldList(CurrentJobId);
+                CurrentFields.Initialize(CurrentJobId);
+                Initialize(CurrentJobId, CurrentOrder.OrderSeq);
+                if (CurrentSubject.SubjectInfoId > 0)
+                {
+                    LoadSubject(CurrentSubject.SubjectInfoId);
+                }
+                BindData();
+                _messageBoxService.Show("Please close job and reopen to view the changes");
+            }
         }
 
         public void OnCloseJob(object sender)

@@ -77,7 +77,7 @@ namespace VelviNex.Client.JobOrder
                     case "Grade":
                         field.Value.RetainValue = subjectData.Grade;
                         break;
-                    case "Birthdate":
+                    case "DateOfBirth":
                         field.Value.RetainValue = subjectData.Birthdate;
                         break;
                     case "Teacher":

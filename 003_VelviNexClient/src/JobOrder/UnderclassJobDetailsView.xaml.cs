@@ -29,7 +29,7 @@ namespace VelviNex.Client.JobOrder
             CheckboxList = new List<CheckBox>
                                {
                                    FirstName, LastName, Address, City, State, Zip, Phone1, Phone2, Parent1,
-                                   Parent2, Email, StudentId, Grade, Birthdate, Teacher, Homeroom, Custom1, Custom2,
+                                   Parent2, Email, StudentId, Grade, DateOfBirth, Teacher, Homeroom, Custom1, Custom2,
                                    Custom3, Pose
                                };
         }

@@ -6,6 +6,8 @@ using System.Linq;
 
 namespace VelviNex.Client.Print
 {
+    using School = VelviNex.Entities.School;
+
     public class BlankCardsViewModel : BindableBase
     {
         #region Properties

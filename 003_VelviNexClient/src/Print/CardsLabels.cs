@@ -9,6 +9,8 @@ using System.Windows.Media.Media3D;
 
 namespace VelviNex.Client.Print
 {
+    using School = VelviNex.Entities.School;
+
     /// <summary>
     /// Interaction logic for CardsLabels.xaml
     /// </summary>

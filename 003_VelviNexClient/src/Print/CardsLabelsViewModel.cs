@@ -5,6 +5,8 @@ using System.Collections.ObjectModel;
 
 namespace VelviNex.Client.Print
 {
+    using School = VelviNex.Entities.School;
+
     public class CardsLabelsViewModel : BindableBase
     {
         #region Properties

@@ -2,6 +2,8 @@ using VelviNex.Entities;
 
 namespace VelviNex.Client.Print
 {
+    using School = VelviNex.Entities.School;
+
     class ListboxItemSchool
     {
         public School School;

@@ -5,6 +5,8 @@ using System.Linq;
 
 namespace VelviNex.Client.Reports
 {
+    using Job = VelviNex.Entities.Job;
+
     class SelectJobViewModel : BindableBase
     {
         public ObservableCollection<Job> Jobs

@@ -8,6 +8,8 @@ using MessageBox = System.Windows.MessageBox;
 
 namespace VelviNex.Client.Reports
 {
+    using Job = VelviNex.Entities.Job;
+
     public partial class JobDetailReportView
     {
         private bool _isReportViewerLoaded;

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 
 namespace VelviNex.Client.Reports
 {
+    using Job = VelviNex.Entities.Job;
     using School = VelviNex.Entities.School;
     using SubjectData = VelviNex.Entities.SubjectData;
 
@@ -86,6 +87,14 @@ namespace VelviNex.Client.Reports
             if (saveFileDialog.ShowDialog() != DialogResult.OK)
                 return;
 
+            Save(saveFileDialog.FileName);
+        }
+
+        /// <summary>
+        /// Writes the subjects not photographed to the file as CSV.
+        /// </summary>
+        internal void Save(string fileName)
+        {
             var exportTable = new DataTable();
             exportTable.Columns.Add("LastName");
             exportTable.Columns.Add("FirstName");
@@ -108,7 +117,7 @@ namespace VelviNex.Client.Reports
                 exportTable.Rows.Add(dr);
             }
 
-            _dataTableWriter.Write(saveFileDialog.FileName, exportTable);
+            _dataTableWriter.Write(fileName, exportTable);
         }
     }
 }

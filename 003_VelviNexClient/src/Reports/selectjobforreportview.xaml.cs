@@ -4,6 +4,8 @@ using VelviNex.Entities;
 
 namespace VelviNex.Client.Reports
 {
+    using Job = VelviNex.Entities.Job;
+
     public partial class SelectJobForReportView
     {
         SelectJobViewModel _dataContext;

@@ -498,7 +498,7 @@ namespace VelviNex.Client.School
         private void NewSchoolButtonClick(object sender, RoutedEventArgs e)
         {
 
-            if (NewSchoolName.Text != null)
+            if (!string.IsNullOrWhiteSpace(NewSchoolName.Text))
             {
                 var newSchool = new Entities.School {SchoolName = NewSchoolName.Text, IsSeniorOnly = IsSeniorOnly.IsChecked};
                 foreach (var schoolCheck in Schools.Items)

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using Moq;
+using VelviNex.Client;
+using VelviNex.Client.Contracts;
+using VelviNex.Client.Reports;
+using VelviNex.Core.FileWriter;
+using VelviNex.DataAccess.Contracts;
+using VelviNex.Entities;
+using VelviNex.Entities.ReadOnly;
+using VelviNex.Tests.Api;
+using Xunit;
+
+namespace VelviNex.Tests.Client
+{
+    public class ReportTests
+    {
+        [Fact]
+        public void SubjectsOfTheSchoolWithNoOrderInTheJobAreCountedAndWrittenToTheCsv()
+        {
+            using (var api = new ApiHost())
+            {
+                api.Mock<IAccountRepository>().Setup(r => r.GetByUserName(ApiHost.UserName)).Returns(new Account { AccountId = 3, UserName = ApiHost.UserName });
+                api.Mock<ISchoolRepository>().Setup(r => r.GetById(8)).Returns(new School { SchoolId = 8, AccountId = 3, SchoolName = "Oak" });
+                api.Mock<ISubjectDataRepository>().HasRows(
+                    new SubjectData { SubjectInfoId = 30, SchoolId = 8, LastName = "Lee" },
+                    new SubjectData { SubjectInfoId = 31, SchoolId = 8, LastName = "Kim", FirstName = "Bo", Grade = "5", StudentId = "S-31", Teacher = "Ray", Homeroom = "A3" },
+                    new SubjectData { SubjectInfoId = 32, SchoolId = 8, LastName = "Park" },
+                    new SubjectData { SubjectInfoId = 40, SchoolId = 9, LastName = "Cho" });
+                api.Mock<IOrderRepository>().HasRows(
+                    new Order { OrderId = 1, JobId = 5, AccountId = 3, RecId = 30 },
+                    new Order { OrderId = 2, JobId = 5, AccountId = 3, RecId = 30 },
+                    new Order { OrderId = 3, JobId = 5, AccountId = 3 },
+                    new Order { OrderId = 4, JobId = 6, AccountId = 3, RecId = 32 });
+                var messages = new Mock<IMessageBoxService>();
+                var file = Path.GetTempFileName();
+
+                new NotPhotographedReporter(new Job { JobId = 5, SchoolId = 8 }, api.Proxy<ISchoolProxyContract>(), api.Proxy<ISubjectDataProxyContract>(),
+                    api.Proxy<IOrderProxyContract>(), messages.Object, new DataTableWriter()).Save(file);
+
+                messages.Verify(m => m.Show("Out of 3 subjects, 2 not photographed."));
+                Assert.Equal(new[]
+                {
+                    "\"LastName\",\"FirstName\",\"Grade\",\"StudentId\",\"Teacher\",\"Homeroom\"",
+                    "\"Kim\",\"Bo\",\"5\",\"S-31\",\"Ray\",\"A3\"",
+                    "\"Park\",\"\",\"\",\"\",\"\",\"\""
+                }, File.ReadAllLines(file));
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void TheJobDetailReportsBesideTheClientReadOnlyTheRowFieldsAndParametersTheViewHandsThem()
+        {
+            var rowFields = typeof(JobDetail).GetProperties().Select(p => p.Name).ToList();
+            foreach (var name in new[] { "JobDetailReport.rdlc", "SportsJobDetailReport.rdlc" })
+            {
+                var report = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports", name));
+                var rdl = report.Root.Name.Namespace;
+                var dataSet = report.Descendants(rdl + "DataSet").Single();
+                var fields = dataSet.Descendants(rdl + "Field").Select(f => (string)f.Element(rdl + "DataField")).ToList();
+                var parameters = report.Descendants(rdl + "ReportParameter").Select(p => (string)p.Attribute("Name")).ToList();
+
+                Assert.Equal("JobDetailDataSet", (string)dataSet.Attribute("Name"));
+                Assert.Equal("JobDetailDataSet", (string)report.Descendants(rdl + "DataSetName").Single());
+                Assert.Empty(fields.Except(rowFields));
+                Assert.Equal(new[] { "pJobName", "pSchoolName" }, parameters);
+                Assert.Empty(Used(report, "Fields").Except(fields));
+                Assert.Empty(Used(report, "Parameters").Except(parameters));
+            }
+        }
+
+        private static IEnumerable<string> Used(XDocument report, string collection)
+        {
+            return Regex.Matches(report.ToString(), collection + @"!(\w+)\.").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value);
+        }
+    }
+}
