@@ -418,8 +418,8 @@ namespace VelviNex.Client
                     if (_messageBoxService.Confirm("Would you like to import a barcode scan file?", "Import barcodes?"))
                         OnNewJobImportBarcodesCommand(_jobViewModel.CurrentJob.JobId);
                 }
-                // _jobViewModel is not cleared here, so GetJobId and the keyboard accelerators
-                // keep using the new job's view model.
+                // _jobViewModel is kept until the job is closed, so GetJobId and the keyboard
+                // accelerators use the new job's view model.
                 SetJobView(_jobViewModel.CurrentJob.JobId);
                 _jobOpenProxy.Open(new JobOpen()
                                    {
@@ -450,6 +450,7 @@ namespace VelviNex.Client
                 _jobOrderViewModel.SendJobEnabledChanged -= SetSendJobEnabled; // de register or we get memory leak
                 CurrentViewModel = null;
                 _jobOrderViewModel = null;
+                _jobViewModel = null;
             }
             catch (Exception ex)
             {

@@ -1,6 +1,3 @@
-using System;
-using System.Windows.Input;
-
 namespace VelviNex.Client.Image
 {
     /// <summary>
@@ -8,19 +5,9 @@ namespace VelviNex.Client.Image
     /// </summary>
     public partial class ImagePreview
     {
-        /// <summary>
-        /// Raised with this control when the preview is clicked.
-        /// </summary>
-        public event Action<object> Click;
-
         public ImagePreview()
         {
             InitializeComponent();
-        }
-
-        private void OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
-        {
-            Click?.Invoke(this);
         }
     }
 }

@@ -614,6 +614,11 @@ namespace VelviNex.Client.JobOrder
             _viewModel.OnJobDetailsCommand(sender);
         }
 
+        private void ImagePreviewButton_OnClick(object sender, RoutedEventArgs e)
+        {
+            ImagePreview_OnClick(((System.Windows.Controls.Button)sender).Content);
+        }
+
         private void ImagePreview_OnClick(object sender)
         {
             ImagePreview imageControl = sender as ImagePreview; 

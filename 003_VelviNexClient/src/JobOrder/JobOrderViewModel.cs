@@ -344,10 +344,9 @@ namespace VelviNex.Client.JobOrder
 
             
                 existingBarCodeCount = existingBarCodeCount + barCodes.Count;
-                // Later files start at the total barcode count imported so far, e.g. files of 5
-                // and 3 codes start the second one at 5. This count does not include the original
-                // StartSequence.
-                request.StartSequence = existingBarCodeCount;
+                // Later files start after the scans before them, e.g. files of 5 and 3 codes
+                // from sequence 1 start the second one at 6.
+                request.StartSequence = existingSeq + existingBarCodeCount;
             }
 
 
