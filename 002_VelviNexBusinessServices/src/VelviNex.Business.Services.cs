@@ -433,17 +433,11 @@ namespace VelviNex.Business.Services
             var validated = new List<Order>();
             foreach (var order in toSave)
             {
-                // Existing orders are updated, as in Save(Order); only new ones are added.
-                if (order.OrderId > 0)
-                {
-                    if (order.AccountId == account.AccountId) _orderRepository.Update(order);
-                    continue;
-                }
                 order.AccountId = account.AccountId;
                 validated.Add(order);
             }
 
-            _orderRepository.AddRange(validated);
+            _orderRepository.AddRange(toSave);
             _unitOfWork.Commit();
             return toSave;
         }

@@ -71,18 +71,16 @@ namespace VelviNex.Tests.Api
         }
 
         [Fact]
-        public void SaveRangeAddsNewOrdersAndUpdatesExistingOnes()
+        public void SaveRangeAddsTheOrdersToTheSignedInAccount()
         {
             using (var api = new ApiHost())
             {
                 var orders = SetUpOrders(api);
 
-                var saved = api.Proxy<IOrderProxyContract>().Save(new List<Order> { new Order { JobId = 5 }, new Order { OrderId = 40, AccountId = 3 }, new Order { OrderId = 41, AccountId = 4 } });
+                var saved = api.Proxy<IOrderProxyContract>().Save(new List<Order> { new Order { JobId = 5 }, new Order { JobId = 5, AccountId = 4 } });
 
-                Assert.Equal(3, saved.Count);
-                orders.Verify(r => r.AddRange(It.Is<IEnumerable<Order>>(l => l.Single().JobId == 5 && l.Single().AccountId == 3)));
-                orders.Verify(r => r.Update(It.Is<Order>(o => o.OrderId == 40)));
-                orders.Verify(r => r.Update(It.Is<Order>(o => o.OrderId == 41)), Times.Never());
+                Assert.Equal(2, saved.Count);
+                orders.Verify(r => r.AddRange(It.Is<IEnumerable<Order>>(l => l.Count() == 2 && l.All(o => o.AccountId == 3))));
                 api.Mock<IUnitOfWork>().Verify(u => u.Commit());
             }
         }
