@@ -14,8 +14,6 @@ namespace VelviNex.Tests.Api
         {
             using (var api = new ApiHost())
             {
-                api.Mock<IAccountRepository>().Setup(r => r.GetByUserName(ApiHost.UserName)).Returns(new Account { AccountId = 3, UserName = ApiHost.UserName, AccountNumber = "A-100" });
-
                 Assert.Equal("A-100", api.Proxy<IAuthenticationProxyContract>().GetAccountNumber());
             }
         }

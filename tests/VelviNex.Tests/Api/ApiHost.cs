@@ -6,12 +6,13 @@ using System.Net.Sockets;
 using Autofac;
 using Moq;
 using Velvinex.DataAccess.Imports.Core;
-using VelviNex.Api;
 using VelviNex.Client.Contracts;
 using VelviNex.Client.Proxy.Core;
 using VelviNex.Core.Common.Configuration;
 using VelviNex.Core.Common.Contracts;
+using VelviNex.DataAccess.Contracts;
 using VelviNex.DataAccess.Core;
+using VelviNex.Entities;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,7 +21,7 @@ namespace VelviNex.Tests.Api
 {
     /// <summary>
     /// The API host on a free loopback port, with a Moq double for every repository and unit of
-    /// work, signed in through the client's proxies, which point at it.
+    /// work, signed in as account 3 through the client's proxies, which point at it.
     /// </summary>
     public sealed class ApiHost : IDisposable
     {
@@ -37,7 +38,8 @@ namespace VelviNex.Tests.Api
                 .Where(t => t.IsInterface && (t.Name.EndsWith("Repository") || t.Name.EndsWith("Repositry") || t.Name.EndsWith("UnitOfWork")))
                 .ToDictionary(t => t, t => (Mock)Activator.CreateInstance(typeof(Mock<>).MakeGenericType(t)));
             var url = "http://127.0.0.1:" + FreePort() + "/";
-            _host = Program.Start(url, new Dictionary<string, string> { { UserName, Password } }, builder =>
+            Mock<IAccountRepository>().Setup(r => r.GetByUserName(UserName)).Returns(new Account { AccountId = 3, UserName = UserName, AccountNumber = "A-100" });
+            _host = VelviNex.Api.Program.Start(url, new Dictionary<string, string> { { UserName, Password } }, builder =>
             {
                 foreach (var mock in _mocks)
                     builder.RegisterInstance(mock.Value.Object).As(mock.Key);

@@ -15,7 +15,6 @@ namespace VelviNex.Tests.Api
         {
             using (var api = new ApiHost())
             {
-                SignedInAccount3(api);
                 var folders = api.Mock<IFolderRepository>();
                 folders.HasRows(new Folder { FolderId = 1, JobId = 5, AccountId = 3, FolderPath = @"C:\a" },
                     new Folder { FolderId = 2, JobId = 5, AccountId = 4 }, new Folder { FolderId = 3, JobId = 6, AccountId = 3 });
@@ -36,18 +35,11 @@ namespace VelviNex.Tests.Api
         {
             using (var api = new ApiHost())
             {
-                SignedInAccount3(api);
-
                 api.Proxy<IFolderProxyContract>().Save(new Folder { FolderId = 2, JobId = 5, AccountId = 4, IsImported = true });
 
                 api.Mock<IFolderRepository>().Verify(r => r.Update(It.IsAny<Folder>()), Times.Never);
                 api.Mock<IUnitOfWork>().Verify(u => u.Commit(), Times.Never);
             }
-        }
-
-        private static void SignedInAccount3(ApiHost api)
-        {
-            api.Mock<IAccountRepository>().Setup(r => r.GetByUserName(ApiHost.UserName)).Returns(new Account { AccountId = 3, UserName = ApiHost.UserName });
         }
     }
 }

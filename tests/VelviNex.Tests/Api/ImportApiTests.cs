@@ -36,7 +36,6 @@ namespace VelviNex.Tests.Api
 
         private static List<Order> JobOrders(ApiHost api, params Order[] orders)
         {
-            api.Mock<IAccountRepository>().Setup(r => r.GetByUserName(ApiHost.UserName)).Returns(new Account { AccountId = 3, UserName = ApiHost.UserName, AccountNumber = "A-100" });
             api.Mock<IOrderRepository>().Setup(r => r.GetMany(It.IsAny<Expression<Func<Order, bool>>>()))
                 .Returns((Expression<Func<Order, bool>> where) => orders.Where(where.Compile()));
             api.Mock<ISubjectDataImportRepository>().Setup(r => r.Import(It.IsAny<IEnumerable<SubjectData>>()))

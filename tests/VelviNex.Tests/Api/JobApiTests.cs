@@ -20,7 +20,6 @@ namespace VelviNex.Tests.Api
         private static ApiHost Host(List<Job> jobs)
         {
             var api = new ApiHost();
-            api.Mock<IAccountRepository>().Setup(r => r.GetByUserName(ApiHost.UserName)).Returns(new Account { AccountId = 3, UserName = ApiHost.UserName });
             api.Mock<IJobRepository>().Setup(r => r.GetMany(It.IsAny<Expression<Func<Job, bool>>>()))
                 .Returns<Expression<Func<Job, bool>>>(f => jobs.Where(f.Compile()).ToList());
             api.Mock<IJobRepository>().Setup(r => r.Get(It.IsAny<Expression<Func<Job, bool>>>()))

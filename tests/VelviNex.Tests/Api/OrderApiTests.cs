@@ -16,12 +16,11 @@ namespace VelviNex.Tests.Api
     public class OrderApiTests
     {
         /// <summary>
-        /// The signed-in account (3), and an order double that adds instances as they are and
+        /// An order double that adds instances as they are and
         /// gives a new order the key 81 when the unit of work commits.
         /// </summary>
         private static Mock<IOrderRepository> SetUpOrders(ApiHost api, params Order[] stored)
         {
-            api.Mock<IAccountRepository>().Setup(r => r.GetByUserName(ApiHost.UserName)).Returns(new Account { AccountId = 3, UserName = ApiHost.UserName });
             var orders = api.Mock<IOrderRepository>();
             var all = stored.ToList();
             orders.Setup(r => r.Add(It.IsAny<Order>())).Returns<Order>(o => { all.Add(o); return o; });

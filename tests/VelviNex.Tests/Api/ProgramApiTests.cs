@@ -9,17 +9,10 @@ namespace VelviNex.Tests.Api
 {
     public class ProgramApiTests
     {
-        private static ApiHost Host()
-        {
-            var api = new ApiHost();
-            api.Mock<IAccountRepository>().Setup(r => r.GetByUserName(ApiHost.UserName)).Returns(new Account { AccountId = 3, UserName = ApiHost.UserName });
-            return api;
-        }
-
         [Fact]
         public void NewProgramIsSavedToTheAccountAndReadBackById()
         {
-            using (var api = Host())
+            using (var api = new ApiHost())
             {
                 api.Mock<IProgramRepository>().Setup(r => r.GetForAccount(3)).Returns(new[] { new Program { ProgramId = 4, ProgramNumber = "0042" } });
                 api.Mock<IProgramRepository>().Setup(r => r.GetById(4)).Returns(new Program { ProgramId = 4, ProgramNumber = "0042" });
@@ -38,7 +31,7 @@ namespace VelviNex.Tests.Api
         [Fact]
         public void OnlyTheAccountsOwnProgramsAreUpdatedOrDeleted()
         {
-            using (var api = Host())
+            using (var api = new ApiHost())
             {
                 var repository = api.Mock<IProgramRepository>();
                 repository.Setup(r => r.GetById(7)).Returns(new Program { ProgramId = 7, AccountId = 9 });

@@ -13,17 +13,10 @@ namespace VelviNex.Tests.Api
 {
     public class SchoolApiTests
     {
-        private static ApiHost Host()
-        {
-            var api = new ApiHost();
-            api.Mock<IAccountRepository>().Setup(r => r.GetByUserName(ApiHost.UserName)).Returns(new Account { AccountId = 3, UserName = ApiHost.UserName });
-            return api;
-        }
-
         [Fact]
         public void NewSchoolIsSavedToTheAccountAndTheAccountsSchoolsAreListed()
         {
-            using (var api = Host())
+            using (var api = new ApiHost())
             {
                 School added = null;
                 api.Mock<ISchoolRepository>().Setup(r => r.Add(It.IsAny<School>())).Callback<School>(s => added = s).Returns<School>(s => s);
@@ -43,7 +36,7 @@ namespace VelviNex.Tests.Api
         [Fact]
         public void PreOrderFilterListsByPreOrderStatusAndGetReadsTheSchoolById()
         {
-            using (var api = Host())
+            using (var api = new ApiHost())
             {
                 api.Mock<ISchoolRepository>().Setup(r => r.GetSchoolByPreOrderStatus(3, false)).Returns(new List<School> { new School { SchoolId = 5, SchoolName = "Birch" } });
                 api.Mock<ISchoolRepository>().Setup(r => r.GetById(5)).Returns(new School { SchoolId = 5, SchoolName = "Birch" });
@@ -58,7 +51,7 @@ namespace VelviNex.Tests.Api
         [Fact]
         public void OnlyTheAccountsOwnSchoolsAreUpdatedOrDeleted()
         {
-            using (var api = Host())
+            using (var api = new ApiHost())
             {
                 var repository = api.Mock<ISchoolRepository>();
                 repository.Setup(r => r.GetById(7)).Returns(new School { SchoolId = 7, AccountId = 9 });

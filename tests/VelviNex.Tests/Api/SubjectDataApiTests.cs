@@ -72,7 +72,6 @@ namespace VelviNex.Tests.Api
         /// </summary>
         private static Mock<ISubjectDataRepository> SchoolOfAccount(ApiHost api, int accountId)
         {
-            api.Mock<IAccountRepository>().Setup(r => r.GetByUserName(ApiHost.UserName)).Returns(new Account { AccountId = 3, UserName = ApiHost.UserName });
             api.Mock<ISchoolRepository>().Setup(r => r.GetById(8)).Returns(new School { SchoolId = 8, AccountId = accountId });
             var subjects = api.Mock<ISubjectDataRepository>();
             subjects.Setup(r => r.GetById(30)).Returns(new SubjectData { SubjectInfoId = 30, SchoolId = 8, LastName = "Lee" });

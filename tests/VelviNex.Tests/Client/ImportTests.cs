@@ -81,7 +81,6 @@ namespace VelviNex.Tests.Client
         {
             using (var api = new ApiHost())
             {
-                api.Mock<IAccountRepository>().Setup(r => r.GetByUserName(ApiHost.UserName)).Returns(new Account { AccountId = 3, UserName = ApiHost.UserName });
                 api.Mock<IJobRepository>().Setup(r => r.Get(It.IsAny<Expression<Func<Job, bool>>>()))
                     .Returns((Expression<Func<Job, bool>> where) => new[] { new Job { JobId = 5, SchoolId = 8, AccountId = 3 } }.FirstOrDefault(where.Compile()));
                 var orders = new[] { new Order { OrderId = 11, JobId = 5, Sequence = 1 }, new Order { OrderId = 12, JobId = 5, Sequence = 2 } };

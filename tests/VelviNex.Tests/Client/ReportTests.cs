@@ -24,7 +24,6 @@ namespace VelviNex.Tests.Client
         {
             using (var api = new ApiHost())
             {
-                api.Mock<IAccountRepository>().Setup(r => r.GetByUserName(ApiHost.UserName)).Returns(new Account { AccountId = 3, UserName = ApiHost.UserName });
                 api.Mock<ISchoolRepository>().Setup(r => r.GetById(8)).Returns(new School { SchoolId = 8, AccountId = 3, SchoolName = "Oak" });
                 api.Mock<ISubjectDataRepository>().HasRows(
                     new SubjectData { SubjectInfoId = 30, SchoolId = 8, LastName = "Lee" },
