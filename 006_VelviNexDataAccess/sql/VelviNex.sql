@@ -478,6 +478,31 @@ INSERT INTO dbo.Field (FieldId, FieldName, FieldTitle, FieldActive, Retain, Reta
     (1044, N'PersonalPin', N'Personal Pin', 0, 0, 0, 33, 1, 1, 1),
     (1045, N'StudioRef', N'Studio Ref', 0, 0, 0, 34, 1, 1, 1);
 SET IDENTITY_INSERT dbo.Field OFF;
+
+-- The fields a youth sports pre-order offers (GET api/PreOrderSportField): one active row per
+-- sports field of Fields.cs, its title as DisplayValue and its name as PropertyName.
+INSERT INTO dbo.PreOrderSportsField (DisplayValue, PropertyName, IsActive) VALUES
+    (N'First Name', N'FirstName', 1),
+    (N'Last Name', N'LastName', 1),
+    (N'Team', N'Team', 1),
+    (N'Coach', N'Coach', 1),
+    (N'Uniform', N'Uniform', 1),
+    (N'Age', N'Age', 1),
+    (N'Height', N'Height', 1),
+    (N'Bats', N'Bats', 1),
+    (N'Throws', N'Throws', 1),
+    (N'Position', N'Position', 1),
+    (N'Town', N'Town', 1),
+    (N'League', N'League', 1),
+    (N'Custom1', N'Custom1', 1),
+    (N'Custom2', N'Custom2', 1),
+    (N'Custom3', N'Custom3', 1),
+    (N'Custom4', N'Custom4', 1),
+    (N'Pose', N'Pose', 1),
+    (N'Title', N'Title', 1),
+    (N'Gallery Code', N'GalleryCode', 1),
+    (N'Personal Pin', N'PersonalPin', 1),
+    (N'Studio Ref', N'StudioRef', 1);
 GO
 
 -- The sports fields a youth sports pre-order can ask for, in the shape of PreOrderJobField

@@ -121,12 +121,16 @@ namespace VelviNex.Client.JobOrder
                 }
             }
 
-            // SchoolName is never filled here, so OK writes back whatever the box holds, blank by
-            // default.
             JobName.Text = _dataContext.CurrentJob.JobName;
             Event1.Text = _dataContext.CurrentJob.EventText1;
             Event2.Text = _dataContext.CurrentJob.EventText2;
             Date.Text = _dataContext.CurrentJob.EventDate;
+            SchoolName.Text = _dataContext.CurrentJob.School;
+            _dataContext.InitField(_dataContext.CurrentJob.JobId);
+            foreach (var cb in CheckboxList)
+            {
+                cb.IsChecked = _dataContext.FieldEnabled(cb.Name);
+            }
         }
     }
 }

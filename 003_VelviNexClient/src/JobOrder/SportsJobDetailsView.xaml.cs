@@ -145,12 +145,16 @@ namespace VelviNex.Client.JobOrder
             if (_dataContext != null)
             {
                 JobName.Text = _dataContext.CurrentJob.JobName;
-                // InitField must run before FieldEnabled is read, or the checkboxes reflect no
-                // job's fields. The retain checkboxes are not loaded from the job here.
+                // InitField must run before FieldEnabled and FieldRetained are read, or the
+                // checkboxes reflect no job's fields.
                 _dataContext.InitField(_dataContext.CurrentJob.JobId);
                 foreach (var cb in CheckboxList)
                 {
                     cb.IsChecked = _dataContext.FieldEnabled(cb.Name);
+                }
+                foreach (var cb in RetainCheckboxList)
+                {
+                    cb.IsChecked = _dataContext.FieldRetained(cb.Name);
                 }
             }
         }

@@ -47,7 +47,7 @@ namespace VelviNex.Client.School
 
         /// <summary>
         /// Empty or whitespace criteria match all records. The others are case-insensitive prefix
-        /// matches, and all given criteria must hold.
+        /// matches, and all given criteria must hold; a record with no value there does not match.
         /// </summary>
         internal void Filter(string firstName, string lastName, string studentId)
         {
@@ -55,11 +55,11 @@ namespace VelviNex.Client.School
                 _allStudents.Where(
                     s =>
                         (string.IsNullOrWhiteSpace(firstName) ||
-                         s.FirstName.StartsWith(firstName, System.StringComparison.CurrentCultureIgnoreCase)) &&
+                         s.FirstName?.StartsWith(firstName, System.StringComparison.CurrentCultureIgnoreCase) == true) &&
                         (string.IsNullOrWhiteSpace(lastName) ||
-                         s.LastName.StartsWith(lastName, System.StringComparison.CurrentCultureIgnoreCase)) &&
+                         s.LastName?.StartsWith(lastName, System.StringComparison.CurrentCultureIgnoreCase) == true) &&
                         (string.IsNullOrWhiteSpace(studentId) ||
-                         s.StudentId.StartsWith(studentId, System.StringComparison.CurrentCultureIgnoreCase)));
+                         s.StudentId?.StartsWith(studentId, System.StringComparison.CurrentCultureIgnoreCase) == true));
         }
     }
 }
