@@ -87,8 +87,8 @@ namespace VelviNex.Client.Image
         /// <param name="e">The event args.</param>
         private void ImportOnClick(object sender, RoutedEventArgs e)
         {
-            // Folders are saved first, then every listed path is scanned for images, including
-            // those skipped above as already imported.
+            // Folders are saved first, then the listed paths still waiting are scanned for images;
+            // AddFolders takes those already imported off the list.
             AddFolders();
             AddImages(ToImport.Items);
             ToImport.Items.Clear();
@@ -104,7 +104,7 @@ namespace VelviNex.Client.Image
         /// </summary>
         internal void AddFolders()
         {
-            foreach (var folderPath in ToImport.Items)
+            foreach (var folderPath in ToImport.Items.Cast<object>().ToList())
             {
                 var folder = new Folder
                 {
@@ -136,6 +136,7 @@ namespace VelviNex.Client.Image
                 else
                 {
                     _messageBoxService.Show(string.Format("ignoring {0}; it's already been imported.", folderPath));
+                    ToImport.Items.Remove(folderPath);
                 }
 
             }

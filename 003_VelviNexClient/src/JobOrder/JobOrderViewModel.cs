@@ -73,7 +73,15 @@ namespace VelviNex.Client.JobOrder
 
         public void Initialize(int jobId, int seq = 1)
         {          
-            _jobOrderInfo = _jobOrderProxy.GetJobOrderInfo(jobId, seq, CurrentFilter, CurrentFilterSet);
+            var jobOrderInfo = _jobOrderProxy.GetJobOrderInfo(jobId, seq, CurrentFilter, CurrentFilterSet);
+            // An answer with no order (past the end of a walk) brings only its message; the order
+            // on screen stays the current one, so the walk goes on from it.
+            if (jobOrderInfo.CurrentOrder == null && _jobOrderInfo?.CurrentOrder != null)
+            {
+                _jobOrderInfo.Message = jobOrderInfo.Message;
+                return;
+            }
+            _jobOrderInfo = jobOrderInfo;
             CurrentJob.Load(_jobOrderInfo);
             IsManualDataEntry = CurrentJob.IsManualDataEntry;
 
@@ -367,9 +375,10 @@ namespace VelviNex.Client.JobOrder
             preOrderImport.Import(CurrentJobId, SchoolId, true);
 
             Initialize(CurrentJobId, existingSeq);
-            // CurrentSubject still holds the subject loaded before the import, so the same subject
-            // is reloaded from the refreshed data.
-            LoadSubject(CurrentSubject.SubjectInfoId);
+            // CurrentSubject still holds the subject loaded before the import, so the same subject,
+            // if the image has one, is reloaded from the refreshed data.
+            if (CurrentSubject.SubjectInfoId > 0)
+                LoadSubject(CurrentSubject.SubjectInfoId);
             BindData();
             _logger.Info(string.Format("Import PreOrder complete for job id {0} school id {1}", CurrentJobId, SchoolId));
         }
@@ -380,14 +389,21 @@ namespace VelviNex.Client.JobOrder
            
             // The filter must be set before Initialize, because GetJobOrderInfo reads
             // CurrentFilter.
+            var previousFilter = CurrentFilter;
             CurrentFilter = filter;
 
             // Changing the filter restarts at sequence 1 of the filtered records.
             Initialize(CurrentJobId, 1);
-            // When the filter matches no subject, 0 is passed and LoadSubject throws its
-            // DataException.
+            // A filter that matches nothing leaves the order on screen under its own filter.
+            if (!string.IsNullOrEmpty(StatusMessage))
+            {
+                CurrentFilter = previousFilter;
+                throw new DataException(StatusMessage);
+            }
+            // An image with no subject (SubjectInfoId 0) has none to load.
             var subId = _jobOrderInfo.CurrentSubjectData?.SubjectInfoId ?? 0;
-            LoadSubject(subId);
+            if (subId > 0)
+                LoadSubject(subId);
             BindData();
 
             OnPropertyChanged(string.Empty);
