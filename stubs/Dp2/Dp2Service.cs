@@ -1,9 +1,8 @@
 // Stand-in for the lab's dp2 service (dp2ApiBaseUrl), which is not part of this program. It
-// answers the two routes the client calls: api/VelviNexIntegration records the job it is sent and
-// answers a new lab order number, api/Dp2Account answers the account number it is given. The
+// answers the two routes the client calls: api/VelviNexIntegration answers a new lab order number
+// for the job it is sent, api/Dp2Account answers the account number it is given. The
 // bearer header is accepted as sent.
 using System;
-using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -28,11 +27,6 @@ namespace VelviNex.Stubs.Dp2
             _listener.Start();
             new Thread(Listen) { IsBackground = true }.Start();
         }
-
-        /// <summary>
-        /// The job ids sent to api/VelviNexIntegration, in the order they came.
-        /// </summary>
-        public List<int> ReceivedJobIds { get; } = new List<int>();
 
         public static Dp2Service Start(string url, string accountNumber)
         {
@@ -65,11 +59,7 @@ namespace VelviNex.Stubs.Dp2
             {
                 int jobId;
                 int.TryParse(request.QueryString["id"], out jobId);
-                lock (ReceivedJobIds)
-                {
-                    ReceivedJobIds.Add(jobId);
-                    answer = (_nextOrderNumber++).ToString();
-                }
+                answer = (_nextOrderNumber++).ToString();
                 Console.WriteLine($"Job {jobId} sent: lab order {answer}");
             }
             else if (path.Equals("/api/Dp2Account", StringComparison.OrdinalIgnoreCase))

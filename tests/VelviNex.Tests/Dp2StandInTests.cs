@@ -11,7 +11,7 @@ namespace VelviNex.Tests
     public class Dp2StandInTests
     {
         [Fact]
-        public void SentJobIsRecordedAndAnswersALabOrderNumberAndAccountIsTheConfiguredOne()
+        public void SentJobAnswersALabOrderNumberAndAccountIsTheConfiguredOne()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -29,7 +29,6 @@ namespace VelviNex.Tests
                 int orderId;
                 Assert.True(int.TryParse(first, out orderId));
                 Assert.Equal((orderId + 1).ToString(), second);
-                Assert.Equal(new[] { 42, 43 }, lab.ReceivedJobIds);
                 Assert.Equal("D2-77", api.Proxy<IDp2AccountProxyContract>().Get(42));
             }
         }

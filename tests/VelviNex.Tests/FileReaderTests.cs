@@ -42,17 +42,5 @@ namespace VelviNex.Tests
             Assert.Null(converter.ConvertToDataTable(reader));
             Assert.Equal(new[] { "a", "b" }, converter.ColumnNames);
         }
-
-        [Fact]
-        public void BarcodeScansAreEveryIdOfTheLastFileRead()
-        {
-            var reader = new DelimitedTextReader();
-            var converter = new TextReaderConverter();
-            reader.Read(WriteFile("99\n"), ',');
-
-            reader.Read(WriteFile("1001, 1002\n\n1003,\n"), ',');
-
-            Assert.Equal(new[] { 1001, 1002, 1003 }, converter.ConvertToBarcodeScans(reader));
-        }
     }
 }

@@ -11,21 +11,15 @@ namespace VelviNex.Api.Controllers
     public class JobImportController : ApiController
     {
         private readonly IJobOrderBulkImportService _jobOrderBulkImportService;
-        private readonly IAccountService _accountService;
 
-        public JobImportController(IJobOrderBulkImportService jobOrderBulkImportService, IAccountService accountService)
+        public JobImportController(IJobOrderBulkImportService jobOrderBulkImportService)
         {
             _jobOrderBulkImportService = jobOrderBulkImportService;
-            _accountService = accountService;
         }
 
-        /// <summary>
-        /// The orders get the signed-in user's account, whatever AccountId the request carries.
-        /// </summary>
         [HttpPost, Route("api/jobimport")]
         public ImportJobReponse Post(ImportJobRequest importJobRequest)
         {
-            importJobRequest.AccountId = _accountService.GetByUserName(User.Identity.Name).AccountId;
             return _jobOrderBulkImportService.BulkImport(importJobRequest);
         }
     }

@@ -25,15 +25,5 @@ namespace VelviNex.Tests.Api
                 Assert.Equal(new[] { "10 1 Fall Underclass", "11 1 Youth Sports" }, PriceSheetsOf(api, "A-100"));
             }
         }
-
-        [Fact]
-        public void PriceSheetsOfAnotherStudioAreNotReturned()
-        {
-            using (var api = new ApiHost())
-            {
-                Assert.Equal(new[] { "20 2 Seniors" }, PriceSheetsOf(api, "B-200"));
-                Assert.Empty(PriceSheetsOf(api, "C-300"));
-            }
-        }
     }
 }

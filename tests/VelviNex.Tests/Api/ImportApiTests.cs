@@ -56,7 +56,7 @@ namespace VelviNex.Tests.Api
         }
 
         [Fact]
-        public void ImportingATimestoneFileFillsTheJobsOrdersInSequenceUnderTheSignedInAccount()
+        public void ImportingATimestoneFileFillsTheJobsOrdersInSequenceUnderTheAccountTheRequestCarries()
         {
             using (var api = new ApiHost())
             {
@@ -68,7 +68,7 @@ namespace VelviNex.Tests.Api
 
                 Assert.False(response.IsErrorMessage, response.Message);
                 api.Mock<ISubjectDataImportRepository>().Verify(r => r.Import(It.Is<IEnumerable<SubjectData>>(s => s.Select(d => d.LastName + d.SchoolId).SequenceEqual(new[] { "Ames8", "Bell8" }))));
-                Assert.Equal(new[] { "11 101 3 A2B1", "12 102 3 C10" }, updated.Select(o => $"{o.OrderId} {o.RecId} {o.AccountId} {o.P1}{o.Q1}{o.P2}{o.Q2}"));
+                Assert.Equal(new[] { "11 101 99 A2B1", "12 102 99 C10" }, updated.Select(o => $"{o.OrderId} {o.RecId} {o.AccountId} {o.P1}{o.Q1}{o.P2}{o.Q2}"));
                 Assert.Equal("5 12 1005 Blue", services.Select(s => $"{s.JobId} {s.OrderId} {s.ServiceId} {s.ServiceValueText}").Single());
                 api.Mock<IImportUnitOfWork>().Verify(u => u.Commit(), Times.Exactly(3));
             }

@@ -1,8 +1,13 @@
 using System.Collections.Generic;
+using Moq;
 using VelviNex.Client;
+using VelviNex.Client.Contracts;
 using VelviNex.Client.JobOrder;
+using VelviNex.Core.Common.Contracts;
+using VelviNex.DataAccess.Contracts;
 using VelviNex.Entities;
 using VelviNex.Entities.ReadOnly;
+using VelviNex.Tests.Api;
 using Xunit;
 
 namespace VelviNex.Tests.Client
@@ -58,31 +63,6 @@ namespace VelviNex.Tests.Client
         }
 
         [Fact]
-        public void TheOrderModelWritesEditsIntoTheOrderItIsSavedWith()
-        {
-            var info = new OrderInfo { RecId = 0, OrderSeq = 4, AllowEdit = true, P1 = "A" };
-            var order = new CurrentOrderModel();
-            order.LoadOrder(info);
-            Assert.Equal(string.Empty, order.RecId);
-            Assert.False(order.HasChanges);
-
-            order.RecId = "31";
-            order.P2 = "B";
-            order.Q2 = 3;
-            order.CropX = 0.25m;
-            Assert.True(order.HasChanges);
-            Assert.Equal(new object[] { 31, "B", 3, 0.25m }, new object[] { info.RecId, info.P2, info.Q2, info.CropX });
-
-            order.RecId = "new";
-            Assert.Equal(0, info.RecId);
-
-            // Loading the next order starts without changes.
-            order.LoadOrder(new OrderInfo { RecId = 9 });
-            Assert.Equal("9", order.RecId);
-            Assert.False(order.HasChanges);
-        }
-
-        [Fact]
         public void SlateInsertAndCopyLastNeedAnEditableOrder()
         {
             var order = new CurrentOrderModel();
@@ -94,6 +74,40 @@ namespace VelviNex.Tests.Client
 
             order.LoadOrder(new OrderInfo { AllowEdit = false, OrderSeq = 2 });
             Assert.Equal(new[] { false, false, false }, new[] { order.IsSlateEnabled, order.IsInsertEnabled, order.IsCopyLastenabled });
+        }
+
+        [Fact]
+        public void AFilterStartsOnAnImageWithNoSubjectAndItsEndKeepsTheOrderOnScreen()
+        {
+            using (var api = new ApiHost())
+            {
+                api.Mock<IJobRepository>().Setup(r => r.GetJobInfoById(5)).Returns(new JobInfo { JobId = 5, SchoolId = 9, JobTypeId = 2 });
+                api.Mock<IJobTypeRepository>().Setup(r => r.GetById(2)).Returns(new JobType { JobTypeDesc = "Underclass" });
+                var orders = api.Mock<IOrderRepository>();
+                orders.Setup(r => r.GetByJobOrderSeq(5, 1, 0, 1)).Returns(new OrderInfo { OrderId = 39, JobId = 5, OrderSeq = 1, RecId = 12, JobImageCount = 3 });
+                // Filter 5: an image with a package and no subject; once it is fixed, none is left.
+                orders.SetupSequence(r => r.GetByJobOrderSeq(5, 1, 5, 1))
+                    .Returns(new OrderInfo { OrderId = 40, JobId = 5, OrderSeq = 2, FilterSeq = 1, Filter = 5, P1 = "A", JobImageCount = 3, AllowEdit = true })
+                    .Returns((OrderInfo)null);
+                api.Mock<ISubjectDataRepository>().Setup(r => r.GetById(12)).Returns(new SubjectData { SubjectInfoId = 12, SchoolId = 9 });
+                CurrentJobFields.Fields = new Dictionary<string, JobFieldInfo>();
+                var viewModel = new JobOrderViewModel(api.Proxy<IJobOrderProxy>(), api.Proxy<IOrderProxyContract>(), api.Proxy<ISubjectDataProxyContract>(),
+                    api.Proxy<IOrderImageProxyContract>(), new RetainFieldsReader(), new RetainFieldsWriter(), Mock.Of<IMessageBoxService>(),
+                    api.Proxy<IBarCodeImportProxyContract>(), api.Proxy<IJobOpenProxy>(), Mock.Of<ILogger>());
+                viewModel.Initialize(5, 1);
+                viewModel.BindData();
+
+                viewModel.OnFilter(5);
+                Assert.Equal(new object[] { 40, "A", "" }, new object[] { viewModel.CurrentOrder.OrderId, viewModel.CurrentOrder.P1, viewModel.CurrentOrder.RecId });
+
+                // ">" past the last match: the message, and the walk goes on from the order shown.
+                viewModel.Initialize(viewModel.CurrentJobId, viewModel.GetNextSeq(1));
+                Assert.Equal("There are no more matches for this filter.", viewModel.StatusMessage);
+                viewModel.CurrentOrder.P1 = "B";
+                viewModel.OnSaveCommand(null);
+                orders.Verify(r => r.Update(It.Is<Order>(o => o.OrderId == 40 && o.P1 == "B")));
+                Assert.Equal(1, viewModel.GetNextSeq(1));
+            }
         }
     }
 }

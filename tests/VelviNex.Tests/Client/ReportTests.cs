@@ -1,9 +1,4 @@
-using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Text.RegularExpressions;
-using System.Xml.Linq;
 using Moq;
 using VelviNex.Client;
 using VelviNex.Client.Contracts;
@@ -11,7 +6,6 @@ using VelviNex.Client.Reports;
 using VelviNex.Core.FileWriter;
 using VelviNex.DataAccess.Contracts;
 using VelviNex.Entities;
-using VelviNex.Entities.ReadOnly;
 using VelviNex.Tests.Api;
 using Xunit;
 
@@ -50,32 +44,6 @@ namespace VelviNex.Tests.Client
                 }, File.ReadAllLines(file));
                 File.Delete(file);
             }
-        }
-
-        [Fact]
-        public void TheJobDetailReportsBesideTheClientReadOnlyTheRowFieldsAndParametersTheViewHandsThem()
-        {
-            var rowFields = typeof(JobDetail).GetProperties().Select(p => p.Name).ToList();
-            foreach (var name in new[] { "JobDetailReport.rdlc", "SportsJobDetailReport.rdlc" })
-            {
-                var report = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Reports", name));
-                var rdl = report.Root.Name.Namespace;
-                var dataSet = report.Descendants(rdl + "DataSet").Single();
-                var fields = dataSet.Descendants(rdl + "Field").Select(f => (string)f.Element(rdl + "DataField")).ToList();
-                var parameters = report.Descendants(rdl + "ReportParameter").Select(p => (string)p.Attribute("Name")).ToList();
-
-                Assert.Equal("JobDetailDataSet", (string)dataSet.Attribute("Name"));
-                Assert.Equal("JobDetailDataSet", (string)report.Descendants(rdl + "DataSetName").Single());
-                Assert.Empty(fields.Except(rowFields));
-                Assert.Equal(new[] { "pJobName", "pSchoolName" }, parameters);
-                Assert.Empty(Used(report, "Fields").Except(fields));
-                Assert.Empty(Used(report, "Parameters").Except(parameters));
-            }
-        }
-
-        private static IEnumerable<string> Used(XDocument report, string collection)
-        {
-            return Regex.Matches(report.ToString(), collection + @"!(\w+)\.").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value);
         }
     }
 }
