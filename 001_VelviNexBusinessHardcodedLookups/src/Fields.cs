@@ -68,7 +68,7 @@ namespace VelviNex.Business.HardcodedLookups
                 new Field { FieldId = 1031, FieldName = "Custom3", FieldTitle = "Custom3", Order = 28, Event = true, Underclass = true, Sports = true},
                 new Field { FieldId = 1032, FieldName = "Custom4", FieldTitle = "Custom4", Order = 29, Event = true, Underclass = true, Sports = true},
                 new Field { FieldId = 1033, FieldName = "Pose", FieldTitle = "Pose", Order = 30, Event = true, Underclass = true, Sports = true},
-                new Field { FieldId = 1033, FieldName = "Title", FieldTitle = "Title", Order = 31, Event = true, Underclass = true, Sports = true},
+                new Field { FieldId = 1034, FieldName = "Title", FieldTitle = "Title", Order = 31, Event = true, Underclass = true, Sports = true},
                 new Field { FieldId = 1043, FieldName = "GalleryCode", FieldTitle = "Gallery Code", Order = 32, Event = true, Underclass = true, Sports = true},
                 new Field { FieldId = 1044, FieldName = "PersonalPin", FieldTitle = "Personal Pin", Order = 33, Event = true, Underclass = true, Sports = true},
                 new Field { FieldId = 1045, FieldName = "StudioRef", FieldTitle = "Studio Ref", Order = 34, Event = true, Underclass = true, Sports = true}

@@ -39,8 +39,8 @@ namespace VelviNex.Business.Services
             if (toSave.FolderId > 0)
             {
                 // Returning here skips the commit, so the edit is silently dropped and the caller
-                // is not told.
-                if (toSave.AccountId != account.AccountId) return; // can not save a folder you did not create
+                // is not told. The stored row decides who owns the folder.
+                if (toSave.AccountId != account.AccountId || _folderRepository.GetById(toSave.FolderId)?.AccountId != account.AccountId) return; // can not save a folder you did not create
                 _folderRepository.Update(toSave);
             }
             else

@@ -96,6 +96,9 @@ namespace VelviNex.Business.Services
 
         private void BulkUpdateOrders(ImportJobRequest importJobRequest)
         {
+            // Skipped when the subject data failed, so no order is linked to an unset subject id.
+            if (_importJobResponse.ErrorCount > 0) return;
+
             // need to get the order_id primary keys - this is ugly but with large volumes SQL auto increment is taking a priority
             _orders =  _orderRepository.GetMany(o => o.JobId == importJobRequest.JobId).OrderBy(o => o.Sequence).ToList();
 
@@ -116,8 +119,6 @@ namespace VelviNex.Business.Services
                         { 
                             order.JobId = importJobRequest.JobId;
                             order.AccountId = importJobRequest.AccountId;
-                            // If subject data failed to import, the ids here may be unset, yet the
-                            // orders are still updated.
                             order.RecId = _subjectDatas[i].SubjectInfoId;
 
                             _jobFactoryService.UpdateOrderWithPackages(importJobRequest.ImportOrders[i], order);

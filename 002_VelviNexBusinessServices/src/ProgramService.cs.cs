@@ -34,7 +34,7 @@ namespace VelviNex.Business.Services
 			var account = _accountRepository.GetByUserName(username);
 			if (program.ProgramId > 0)
 			{
-				if (program.AccountId != account.AccountId)
+				if (program.AccountId != account.AccountId || _programRepository.GetById(program.ProgramId)?.AccountId != account.AccountId)
 				{
 					return;
 				}

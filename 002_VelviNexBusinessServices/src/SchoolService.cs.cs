@@ -55,7 +55,7 @@ namespace VelviNex.Business.Services
 			var account = _accountRepository.GetByUserName(username);
 			if (school.SchoolId > 0)
 			{
-				if (school.AccountId != account.AccountId)
+				if (school.AccountId != account.AccountId || _schoolRepository.GetById(school.SchoolId)?.AccountId != account.AccountId)
 				{
 					return;
 				}

@@ -28,6 +28,7 @@ namespace VelviNex.Business.Services
         {
             var account = _accountRepository.GetByUserName(userName);
 			var subject =_subjectDataRepository.GetById(id);
+			if (subject == null) return;
 			var school = _schoolRepository.GetById(subject.SchoolId);
             if (school.AccountId.Equals(account.AccountId))
             {
@@ -83,6 +84,7 @@ namespace VelviNex.Business.Services
 
         public SubjectData Save(SubjectData subjectData, string username)
         {
+            CheckAccess(subjectData, _accountRepository.GetByUserName(username));
             var subject = subjectData;
             if (subjectData.SubjectInfoId > 0)
             {
@@ -98,8 +100,10 @@ namespace VelviNex.Business.Services
 
         public void Save(List<SubjectData> subjects, string username)
         {
+	        var account = _accountRepository.GetByUserName(username);
 	        foreach (var subject in subjects)
 	        {
+		        CheckAccess(subject, account);
 		        if (subject.SubjectInfoId > 0)
 		        {
 			        _subjectDataRepository.Update(subject);
@@ -110,6 +114,20 @@ namespace VelviNex.Business.Services
 		        }
 			}
 	        _unitOfWork.Commit();
+        }
+
+        /// <summary>
+        /// Throws unless the subject's school, and for an existing subject its stored school, belong
+        /// to the account.
+        /// </summary>
+        private void CheckAccess(SubjectData subject, Account account)
+        {
+            var stored = subject.SubjectInfoId > 0 ? _subjectDataRepository.GetById(subject.SubjectInfoId) : subject;
+            if (stored == null || _schoolRepository.GetById(stored.SchoolId)?.AccountId != account.AccountId
+                || _schoolRepository.GetById(subject.SchoolId)?.AccountId != account.AccountId)
+            {
+                throw new System.AccessViolationException("Current user does not have access to save subject data.");
+            }
         }
         
     }

@@ -158,7 +158,7 @@ namespace VelviNex.Business.Services
             var account = _accountRepository.GetByUserName(username);
             if (value.JobId > 0)
             {
-                if (value.AccountId != account.AccountId)
+                if (value.AccountId != account.AccountId || _jobRepository.GetById(value.JobId)?.AccountId != account.AccountId)
                 {
                     return;
                 }
@@ -270,12 +270,14 @@ namespace VelviNex.Business.Services
         private IAccountRepository _accountRepository;
         private IJobsFieldRepository _jobsFieldRepository;
         private IUnitOfWork _unitOfWork;
+        private IJobRepository _jobRepository;
 
-        public JobsFieldService(IJobsFieldRepository jobsFieldRepository, IUnitOfWork unitOfWork, IAccountRepository accountRepository)
+        public JobsFieldService(IJobsFieldRepository jobsFieldRepository, IUnitOfWork unitOfWork, IAccountRepository accountRepository, IJobRepository jobRepository)
         {
             _jobsFieldRepository = jobsFieldRepository;
             _unitOfWork = unitOfWork;
             _accountRepository = accountRepository;
+            _jobRepository = jobRepository;
         }
 
         public void DeleteByJob(int id)
@@ -291,7 +293,8 @@ namespace VelviNex.Business.Services
 
         public IEnumerable<JobsField> GetByJobId(int id, string username)
         {
-            _accountRepository.GetByUserName(username);
+            var account = _accountRepository.GetByUserName(username);
+            if (_jobRepository.Get(j => j.AccountId == account.AccountId && j.JobId == id) == null) return new List<JobsField>();
 
             return _jobsFieldRepository.GetMany(j => j.JobId == id);
         }
@@ -361,7 +364,7 @@ namespace VelviNex.Business.Services
             var account = _accountRepository.GetByUserName(username);
             if (order.OrderId > 0)
             {
-                if (order.AccountId != account.AccountId)
+                if (order.AccountId != account.AccountId || _orderRepository.GetById(order.OrderId)?.AccountId != account.AccountId)
                 {
                     return;
                 }
@@ -384,7 +387,7 @@ namespace VelviNex.Business.Services
             {
                 if (order.OrderId > 0)
                 {
-                    if (order.AccountId != account.AccountId)
+                    if (order.AccountId != account.AccountId || _orderRepository.GetById(order.OrderId)?.AccountId != account.AccountId)
                     {
                         return new ServiceResponse<Order>()
                         {
@@ -459,6 +462,7 @@ namespace VelviNex.Business.Services
             if (order.AccountId != account.AccountId) return;
             if (order.OrderId <= 0) return;
             var deleteOrder = _orderRepository.GetById(order.OrderId);
+            if (deleteOrder?.AccountId != account.AccountId) return;
             _orderRepository.Delete(deleteOrder);
             _unitOfWork.Commit();
         }

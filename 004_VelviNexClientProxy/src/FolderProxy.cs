@@ -45,8 +45,6 @@ namespace VelviNex.Client.Proxy
                 IRestRequest request = _requestFactory.CreateRequest("api/folder", Method.PUT, toSave);
                 request.AddParameter("id", toSave.FolderId);
                 IRestResponse response = Client.Execute(request);
-                // The returned folder is not passed back, so the caller's object keeps its old
-                // FolderId after a create.
                 Folder folder = _responseDeserializer.Deserialize<Folder>(response);
             }
             else
@@ -54,6 +52,8 @@ namespace VelviNex.Client.Proxy
                 IRestRequest request = _requestFactory.CreateRequest("api/folder", Method.POST, toSave);
                 IRestResponse response = Client.Execute(request);
                 Folder folder = _responseDeserializer.Deserialize<Folder>(response);
+                // The caller's object takes the id the service assigned, so a later save updates it.
+                toSave.FolderId = folder.FolderId;
             }
         }
     }

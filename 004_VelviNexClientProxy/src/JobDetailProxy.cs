@@ -39,7 +39,7 @@ namespace VelviNex.Client.Proxy
             }
             if (response.StatusCode == HttpStatusCode.InternalServerError)
             {
-                if (response.Content != null)
+                if (!string.IsNullOrEmpty(response.Content))
                 {
                     // Anonymous template so the server's error body can be read for its
                     // ExceptionMessage field; other fields are ignored.
@@ -47,7 +47,7 @@ namespace VelviNex.Client.Proxy
                     var resultObject = JsonConvert.DeserializeAnonymousType(response.Content, errorType);
                     throw new DataException(resultObject.ExceptionMessage);
                 }
-                // Reached on a 500 whose content is null.
+                // Reached on a 500 with no content.
                 throw new Exception(string.Format("There was an error while trying to retreive job id {0}!", jobId));
             }
             JobDetailsInfo jobInfo = _responseDeserializer.Deserialize<JobDetailsInfo>(response);

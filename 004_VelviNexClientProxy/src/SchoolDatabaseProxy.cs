@@ -36,17 +36,15 @@ namespace VelviNex.Client.Proxy
             {
                 int itemsRemaining = subjectDataList.Count - i * batchSize;
                 List<SubjectData> toImport = subjectDataList.GetRange(i * batchSize, Min(batchSize, itemsRemaining));
-                // The count is added before the request, so the returned total includes a batch
-                // the server rejected.
-                imported += toImport.Count;
                 IRestRequest request = _requestFactory.CreateRequest("api/schooldatabaseimport", Method.POST, toImport);
                 IRestResponse response = Client.Execute(request);
                 // Import stops at the first batch that does not return 204. Later batches are
-                // never sent.
+                // never sent, and the rejected batch is not counted.
                 if (response.StatusCode != HttpStatusCode.NoContent)
                 {
                     return imported;
                 }
+                imported += toImport.Count;
             }
             return imported;
         }

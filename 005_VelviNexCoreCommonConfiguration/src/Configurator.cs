@@ -52,7 +52,7 @@ namespace VelviNex.Core.Common.Configuration
                     // only a missing or empty one.
                     if (!_settings.ContainsKey(child.Attributes["key"].Value) || string.IsNullOrEmpty(_settings[child.Attributes["key"].Value]))
                     {
-                        _settings[child.Attributes["key"].Value] = child.Attributes["value"].Value;
+                        _settings[child.Attributes["key"].Value] = child.Attributes["value"]?.Value;
                     }
                 }
             }
@@ -98,7 +98,7 @@ namespace VelviNex.Core.Common.Configuration
             root.Add(appSettings);
             doc.Add(root);
             // This rewrites the whole file with only the appSettings pairs. A null value is
-            // written as an add element with no value attribute.
+            // written as an add element with no value attribute, which reads back as null.
             doc.Save(UserConfigFile);
         }
         private static string UserConfigFile => Path.Combine(UserConfigFileLocation, ConfigFilename);

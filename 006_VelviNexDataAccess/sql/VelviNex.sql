@@ -439,8 +439,8 @@ INSERT INTO dbo.JobType (JobTypeId, JobTypeDesc, Status, StatusChangedDate, Even
     (1008, N'Event', 1, '20160322', 0, 0, 0, 0, 0);
 SET IDENTITY_INSERT dbo.JobType OFF;
 
--- JobsField rows carry these ids; JobFieldListGetByJobId reads the names from here. Fields.cs
--- also gives 1033 to Title; a key holds one row, so 1033 is Pose, the first of the two.
+-- JobsField rows carry these ids; JobFieldListGetByJobId reads the names from here, as Fields.cs
+-- lists them.
 SET IDENTITY_INSERT dbo.Field ON;
 INSERT INTO dbo.Field (FieldId, FieldName, FieldTitle, FieldActive, Retain, Retainable, [Order], Event, Underclass, Sports) VALUES
     (1003, N'FirstName', N'First Name', 0, 0, 0, 0, 1, 1, 1),
@@ -474,6 +474,7 @@ INSERT INTO dbo.Field (FieldId, FieldName, FieldTitle, FieldActive, Retain, Reta
     (1031, N'Custom3', N'Custom3', 0, 0, 0, 28, 1, 1, 1),
     (1032, N'Custom4', N'Custom4', 0, 0, 0, 29, 1, 1, 1),
     (1033, N'Pose', N'Pose', 0, 0, 0, 30, 1, 1, 1),
+    (1034, N'Title', N'Title', 0, 0, 0, 31, 1, 1, 1),
     (1043, N'GalleryCode', N'Gallery Code', 0, 0, 0, 32, 1, 1, 1),
     (1044, N'PersonalPin', N'Personal Pin', 0, 0, 0, 33, 1, 1, 1),
     (1045, N'StudioRef', N'Studio Ref', 0, 0, 0, 34, 1, 1, 1);

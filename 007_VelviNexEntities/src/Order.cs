@@ -52,9 +52,9 @@ namespace VelviNex.Entities
         {
             Frame = ImageName.Substring(ImageName.LastIndexOfAny("/\\".ToCharArray()) + 1);
             Frame = Frame.Substring(0, Frame.LastIndexOf("."));
-            // The -1 drops the separator just before the frame. Without a parent folder this index
+            // Ends at the separator just before the frame. Without a parent folder this index
             // becomes -1 and the call throws.
-            Roll = ImageName.Substring(0, ImageName.LastIndexOf(Frame) - 1);
+            Roll = ImageName.Substring(0, ImageName.LastIndexOfAny("/\\".ToCharArray()));
             Roll = Roll.Substring(Roll.LastIndexOfAny("/\\".ToCharArray()) + 1);
         }
     }

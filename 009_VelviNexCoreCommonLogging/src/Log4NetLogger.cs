@@ -12,17 +12,17 @@ namespace VelviNex.Core.Common.Logging
         private readonly Type _type;
         private readonly ILog _log;
 
-        public Log4NetLogger(Type type, bool useXmlConfiguration) : this(type)
-        {
-            _useXmlConfiguration = useXmlConfiguration;
-
-            XmlConfigurator.Configure();
-        }
-        public Log4NetLogger(Type type)
+        public Log4NetLogger(Type type, bool useXmlConfiguration)
         {
             _type = type;
+            _useXmlConfiguration = useXmlConfiguration;
 
-            if (!_useXmlConfiguration)
+            if (_useXmlConfiguration)
+            {
+                XmlConfigurator.Configure();
+            }
+            // The console setup is added once, not again for each logger.
+            else if (!LogManager.GetRepository().Configured)
             {
                 BasicConfigurator.Configure();
             }
@@ -33,6 +33,9 @@ namespace VelviNex.Core.Common.Logging
             // Writes the startup lines at Debug level, so they appear only when debug output is
             // enabled.
             PrintInfo();
+        }
+        public Log4NetLogger(Type type) : this(type, false)
+        {
         }
 
         public void PrintInfo()

@@ -20,7 +20,7 @@ namespace VelviNex.Core.FileWriter
             {
                 for (int i = 0; i < iColCount; i++)
                 {
-                    objStreamWriter.Write("\"" + dataTable.Columns[i].ColumnName + "\"");
+                    objStreamWriter.Write("\"" + dataTable.Columns[i].ColumnName.Replace("\"", "\"\"") + "\"");
                     // The comma goes only between columns, so no line ends with one.
                     if (i < iColCount - 1)
                     {
@@ -37,9 +37,9 @@ namespace VelviNex.Core.FileWriter
                     DataRow objDataRow = row as DataRow;
                     for (int i = 0; i < iColCount; i++)
                     {
-                        // Values are quoted but embedded quotes, commas and line breaks are
-                        // written as they are. A DBNull value formats as empty, giving "".
-                        objStreamWriter.Write(string.Format("\"{0}\"", objDataRow[dataTable.Columns[i].ColumnName]));
+                        // Values are quoted and embedded quotes doubled, so commas and line breaks
+                        // stay inside the field. A DBNull value formats as empty, giving "".
+                        objStreamWriter.Write(string.Format("\"{0}\"", objDataRow[dataTable.Columns[i].ColumnName].ToString().Replace("\"", "\"\"")));
                         if (i < iColCount - 1)
                         {
                             objStreamWriter.Write(',');

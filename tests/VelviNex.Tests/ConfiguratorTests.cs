@@ -45,6 +45,7 @@ namespace VelviNex.Tests
             Assert.Null(configurator["a"]);
 
             configurator["apiBaseUrl"] = "http://127.0.0.1:5080/";
+            configurator["accessToken"] = null;
             configurator.Save();
 
             Assert.Equal("http://127.0.0.1:5080/", NewConfigurator()["apiBaseUrl"]);

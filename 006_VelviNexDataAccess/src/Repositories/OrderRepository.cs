@@ -99,10 +99,10 @@ namespace VelviNex.DataAccess.Repositories
             try
             {
                 // Max throws on an empty set, so a job with no imaged orders falls into the catch
-                // and returns 0.
+                // and returns 0; a database error reaches the caller.
                 return GetMany(o => o.JobId == jobId && o.ImageName != null).Max(o => o.Sequence);
             }
-            catch (Exception)
+            catch (InvalidOperationException)
             {
                 return 0;
             }

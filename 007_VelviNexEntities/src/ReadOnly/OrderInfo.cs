@@ -55,9 +55,9 @@ namespace VelviNex.Entities.ReadOnly
             Frame = ImageName.Substring(ImageName.LastIndexOfAny("/\\".ToCharArray()) + 1);
             // Throws if the name has no '.', because LastIndexOf returns -1.
             Frame = Frame.Substring(0, Frame.LastIndexOf("."));
-            // The -1 drops the separator before the file name. Throws when the name has no folder
+            // Ends at the separator before the file name. Throws when the name has no folder
             // part.
-            Roll = ImageName.Substring(0, ImageName.LastIndexOf(Frame) - 1);
+            Roll = ImageName.Substring(0, ImageName.LastIndexOfAny("/\\".ToCharArray()));
             // Keeps only the nearest folder, so deeper parents never reach Roll.
             Roll = Roll.Substring(Roll.LastIndexOfAny("/\\".ToCharArray()) + 1);
         }

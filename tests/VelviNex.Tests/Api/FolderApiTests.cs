@@ -18,10 +18,14 @@ namespace VelviNex.Tests.Api
                 var folders = api.Mock<IFolderRepository>();
                 folders.HasRows(new Folder { FolderId = 1, JobId = 5, AccountId = 3, FolderPath = @"C:\a" },
                     new Folder { FolderId = 2, JobId = 5, AccountId = 4 }, new Folder { FolderId = 3, JobId = 6, AccountId = 3 });
+                folders.Setup(r => r.GetById(1)).Returns(new Folder { FolderId = 1, AccountId = 3 });
+                folders.Setup(r => r.Add(It.IsAny<Folder>())).Callback<Folder>(f => f.FolderId = 42);
                 var proxy = api.Proxy<IFolderProxyContract>();
 
                 Assert.Equal(@"C:\a", proxy.GetForJob(5).Single().FolderPath);
-                proxy.Save(new Folder { JobId = 5, FolderPath = @"C:\b" });
+                var created = new Folder { JobId = 5, FolderPath = @"C:\b" };
+                proxy.Save(created);
+                Assert.Equal(42, created.FolderId);
                 proxy.Save(new Folder { FolderId = 1, JobId = 5, AccountId = 3, IsImported = true });
 
                 folders.Verify(r => r.Add(It.Is<Folder>(f => f.FolderPath == @"C:\b" && f.AccountId == 3)));
@@ -35,7 +39,9 @@ namespace VelviNex.Tests.Api
         {
             using (var api = new ApiHost())
             {
+                api.Mock<IFolderRepository>().Setup(r => r.GetById(2)).Returns(new Folder { FolderId = 2, AccountId = 4 });
                 api.Proxy<IFolderProxyContract>().Save(new Folder { FolderId = 2, JobId = 5, AccountId = 4, IsImported = true });
+                api.Proxy<IFolderProxyContract>().Save(new Folder { FolderId = 2, JobId = 5, AccountId = 3, IsImported = true });
 
                 api.Mock<IFolderRepository>().Verify(r => r.Update(It.IsAny<Folder>()), Times.Never);
                 api.Mock<IUnitOfWork>().Verify(u => u.Commit(), Times.Never);

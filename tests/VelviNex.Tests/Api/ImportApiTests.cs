@@ -31,6 +31,7 @@ namespace VelviNex.Tests.Api
                 api.Mock<IJobRepository>().Setup(r => r.BarCodeImport(It.IsAny<BarCodeImportRequest>())).Throws(new InvalidOperationException("no job 5"));
                 var response = new RestClient(api.Url).Execute(api.Proxy<IRequestFactory>().CreateRequest("api/barcodeimport", Method.POST, request));
                 Assert.Equal("Error: no job 5", JsonConvert.DeserializeObject<BarCodeImportResponse>(response.Content).Message);
+                Assert.Contains("Error: no job 5", Assert.Throws<Exception>(() => api.Proxy<IBarCodeImportProxyContract>().Import(request)).Message);
             }
         }
 
@@ -94,6 +95,7 @@ namespace VelviNex.Tests.Api
                 Assert.True(response.IsErrorMessage);
                 Assert.StartsWith("Error bulk importing subjectdata records", response.Message);
                 Assert.EndsWith("--> timeout", response.Message);
+                api.Mock<IOrderImportRepository>().Verify(r => r.UpdateOrders(It.IsAny<IEnumerable<Order>>()), Times.Once());
                 api.Mock<IOrderServicesImportRepositry>().Verify(r => r.Import(It.IsAny<IEnumerable<OrderService>>()), Times.Never());
             }
         }

@@ -24,6 +24,7 @@ namespace VelviNex.Tests.Api
                 .Returns<Expression<Func<Job, bool>>>(f => jobs.Where(f.Compile()).ToList());
             api.Mock<IJobRepository>().Setup(r => r.Get(It.IsAny<Expression<Func<Job, bool>>>()))
                 .Returns<Expression<Func<Job, bool>>>(f => jobs.FirstOrDefault(f.Compile()));
+            api.Mock<IJobRepository>().Setup(r => r.GetById(It.IsAny<long>())).Returns<long>(id => jobs.FirstOrDefault(j => j.JobId == id));
             return api;
         }
 
@@ -63,6 +64,7 @@ namespace VelviNex.Tests.Api
                 var proxy = api.Proxy<IJobProxyContract>();
 
                 proxy.Save(new Job { JobId = 2, AccountId = 9, JobName = "Fall", JobFields = new List<JobsField> { new JobsField { JobFieldId = 6 } } });
+                proxy.Save(new Job { JobId = 2, AccountId = 3, JobName = "Fall", JobFields = new List<JobsField> { new JobsField { JobFieldId = 6 } } });
                 api.Mock<IJobRepository>().Verify(r => r.Update(It.IsAny<Job>()), Times.Never);
                 api.Mock<IJobsFieldRepository>().Verify(r => r.Update(It.IsAny<JobsField>()), Times.Never);
                 api.Mock<IUnitOfWork>().Verify(u => u.Commit(), Times.Never);

@@ -27,6 +27,7 @@ namespace VelviNex.Tests.Api
             api.Mock<IUnitOfWork>().Setup(u => u.Commit()).Callback(() => all.Where(o => o.OrderId == 0).ToList().ForEach(o => o.OrderId = 81));
             orders.Setup(r => r.GetMany(It.IsAny<Expression<Func<Order, bool>>>())).Returns<Expression<Func<Order, bool>>>(w => all.Where(w.Compile()).ToList());
             orders.Setup(r => r.Get(It.IsAny<Expression<Func<Order, bool>>>())).Returns<Expression<Func<Order, bool>>>(w => all.FirstOrDefault(w.Compile()));
+            orders.Setup(r => r.GetById(It.IsAny<long>())).Returns<long>(id => all.FirstOrDefault(o => o.OrderId == id));
             return orders;
         }
 
@@ -35,12 +36,13 @@ namespace VelviNex.Tests.Api
         {
             using (var api = new ApiHost())
             {
-                var orders = SetUpOrders(api);
+                var orders = SetUpOrders(api, new Order { OrderId = 40, AccountId = 3 }, new Order { OrderId = 41, AccountId = 4 });
                 var proxy = api.Proxy<IOrderProxyContract>();
 
                 Assert.Equal(81, proxy.Save(new Order { JobId = 5, Sequence = 1 }));
                 Assert.Equal(40, proxy.Save(new Order { OrderId = 40, AccountId = 3, Q1 = 2 }));
                 Assert.Equal(41, proxy.Save(new Order { OrderId = 41, AccountId = 4 }));
+                Assert.Equal(41, proxy.Save(new Order { OrderId = 41, AccountId = 3 }));
 
                 orders.Verify(r => r.Add(It.Is<Order>(o => o.JobId == 5 && o.AccountId == 3)));
                 orders.Verify(r => r.Update(It.Is<Order>(o => o.OrderId == 40 && o.Q1 == 2)));
@@ -56,13 +58,13 @@ namespace VelviNex.Tests.Api
                 var doomed = new Order { OrderId = 1, JobId = 5, AccountId = 3, Sequence = 2 };
                 var orders = SetUpOrders(api, doomed, new Order { OrderId = 2, JobId = 5, AccountId = 3, Sequence = 1 },
                     new Order { OrderId = 3, JobId = 5, AccountId = 4 }, new Order { OrderId = 4, JobId = 6, AccountId = 3 });
-                orders.Setup(r => r.GetById(1)).Returns(doomed);
                 var proxy = api.Proxy<IOrderProxyContract>();
 
                 Assert.Equal(new[] { 2, 1 }, proxy.GetByJob(5).Select(o => o.OrderId));
                 Assert.Equal(6, proxy.GetById(4).JobId);
                 proxy.Delete(new Order { OrderId = 1, AccountId = 3 });
                 proxy.Delete(new Order { OrderId = 3, AccountId = 4 });
+                proxy.Delete(new Order { OrderId = 3, AccountId = 3 });
 
                 orders.Verify(r => r.Delete(doomed));
                 orders.Verify(r => r.Delete(It.IsAny<Order>()), Times.Once());
@@ -89,13 +91,14 @@ namespace VelviNex.Tests.Api
         {
             using (var api = new ApiHost())
             {
-                var orders = SetUpOrders(api);
+                var orders = SetUpOrders(api, new Order { OrderId = 41, AccountId = 4 });
                 api.Mock<ISubjectDataRepository>().Setup(r => r.GetById(12)).Returns(new SubjectData { SubjectInfoId = 12, SchoolId = 9 });
                 var proxy = api.Proxy<IOrderProxyContract>();
 
                 Assert.Equal(81, proxy.SaveWithValidation(new Order { RecId = 12, JobId = 5 }, 9));
                 Assert.Contains("Velvinex Id 12", Assert.Throws<DataException>(() => proxy.SaveWithValidation(new Order { RecId = 12 }, 8)).Message);
                 Assert.Equal("Invalid order or the logged in account", Assert.Throws<DataException>(() => proxy.SaveWithValidation(new Order { OrderId = 41, AccountId = 4, RecId = 12 }, 9)).Message);
+                Assert.Equal("Invalid order or the logged in account", Assert.Throws<DataException>(() => proxy.SaveWithValidation(new Order { OrderId = 41, AccountId = 3, RecId = 12 }, 9)).Message);
 
                 orders.Verify(r => r.Add(It.Is<Order>(o => o.AccountId == 3)), Times.Once());
                 orders.Verify(r => r.Update(It.IsAny<Order>()), Times.Never());

@@ -40,6 +40,7 @@ namespace VelviNex.Tests.Api
                 var proxy = api.Proxy<IProgramProxyContract>();
 
                 proxy.Save(new Program { ProgramId = 7, AccountId = 9 });
+                proxy.Save(new Program { ProgramId = 7, AccountId = 3 });
                 proxy.Delete(new Program { ProgramId = 7 });
                 repository.Verify(r => r.Update(It.IsAny<Program>()), Times.Never);
                 repository.Verify(r => r.Delete(It.IsAny<Program>()), Times.Never);

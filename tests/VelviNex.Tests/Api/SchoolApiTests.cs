@@ -59,6 +59,7 @@ namespace VelviNex.Tests.Api
                 var proxy = api.Proxy<ISchoolProxyContract>();
 
                 Assert.Equal(7, proxy.Save(new School { SchoolId = 7, AccountId = 9, SchoolName = "Theirs" }));
+                proxy.Save(new School { SchoolId = 7, AccountId = 3, SchoolName = "Theirs" });
                 proxy.Delete(new School { SchoolId = 7 });
                 repository.Verify(r => r.Update(It.IsAny<School>()), Times.Never);
                 repository.Verify(r => r.DeleteSchool(It.IsAny<int>()), Times.Never);

@@ -42,7 +42,7 @@ namespace VelviNex.Tests.Api
 
                 import.Setup(r => r.Import(It.IsAny<IEnumerable<SubjectData>>())).Throws(new InvalidOperationException("bad row"));
 
-                Assert.Equal(1000, proxy.Import(Enumerable.Range(0, 2500).Select(i => new SubjectData { SchoolId = 8 })));
+                Assert.Equal(0, proxy.Import(Enumerable.Range(0, 2500).Select(i => new SubjectData { SchoolId = 8 })));
                 import.Verify(r => r.Import(It.IsAny<IEnumerable<SubjectData>>()), Times.Exactly(4));
                 api.Mock<IImportUnitOfWork>().Verify(u => u.Commit(), Times.Exactly(3));
             }

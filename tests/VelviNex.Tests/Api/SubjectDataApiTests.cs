@@ -35,7 +35,7 @@ namespace VelviNex.Tests.Api
         }
 
         [Fact]
-        public void AStudentOfAnotherSchoolIsNotReadAndOneOfAnotherAccountIsNotDeleted()
+        public void AStudentOfAnotherSchoolIsNotReadAndOneOfAnotherAccountIsNotSavedOrDeleted()
         {
             using (var api = new ApiHost())
             {
@@ -43,8 +43,12 @@ namespace VelviNex.Tests.Api
                 var proxy = api.Proxy<ISubjectDataProxyContract>();
 
                 Assert.Null(proxy.Get(30, 9));
+                proxy.Save(new SubjectData { SubjectInfoId = 30, SchoolId = 8, LastName = "Park" });
+                proxy.Save(new SubjectData { SchoolId = 8, LastName = "Kim" });
                 proxy.Delete(new SubjectData { SubjectInfoId = 30 });
 
+                subjects.Verify(r => r.Update(It.IsAny<SubjectData>()), Times.Never);
+                subjects.Verify(r => r.Add(It.IsAny<SubjectData>()), Times.Never);
                 subjects.Verify(r => r.Delete(It.IsAny<SubjectData>()), Times.Never);
             }
         }

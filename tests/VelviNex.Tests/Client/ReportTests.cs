@@ -21,7 +21,7 @@ namespace VelviNex.Tests.Client
                 api.Mock<ISchoolRepository>().Setup(r => r.GetById(8)).Returns(new School { SchoolId = 8, AccountId = 3, SchoolName = "Oak" });
                 api.Mock<ISubjectDataRepository>().HasRows(
                     new SubjectData { SubjectInfoId = 30, SchoolId = 8, LastName = "Lee" },
-                    new SubjectData { SubjectInfoId = 31, SchoolId = 8, LastName = "Kim", FirstName = "Bo", Grade = "5", StudentId = "S-31", Teacher = "Ray", Homeroom = "A3" },
+                    new SubjectData { SubjectInfoId = 31, SchoolId = 8, LastName = "Kim", FirstName = "Bo \"Bobby\"", Grade = "5", StudentId = "S-31", Teacher = "Ray", Homeroom = "A3" },
                     new SubjectData { SubjectInfoId = 32, SchoolId = 8, LastName = "Park" },
                     new SubjectData { SubjectInfoId = 40, SchoolId = 9, LastName = "Cho" });
                 api.Mock<IOrderRepository>().HasRows(
@@ -39,7 +39,7 @@ namespace VelviNex.Tests.Client
                 Assert.Equal(new[]
                 {
                     "\"LastName\",\"FirstName\",\"Grade\",\"StudentId\",\"Teacher\",\"Homeroom\"",
-                    "\"Kim\",\"Bo\",\"5\",\"S-31\",\"Ray\",\"A3\"",
+                    "\"Kim\",\"Bo \"\"Bobby\"\"\",\"5\",\"S-31\",\"Ray\",\"A3\"",
                     "\"Park\",\"\",\"\",\"\",\"\",\"\""
                 }, File.ReadAllLines(file));
                 File.Delete(file);
