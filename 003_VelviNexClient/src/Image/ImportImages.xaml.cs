@@ -157,7 +157,7 @@ namespace VelviNex.Client.Image
             _progressWindow = new ProgressWindow();
 
             _progressWindow.progressBar.IsIndeterminate = false;
-            _worker.RunWorkerAsync(items);
+            _worker.RunWorkerAsync(items.Cast<object>().ToList());
             // ShowDialog blocks here until the worker completes and closes the progress window, so
             // the caller sees the import as finished when this returns.
             _progressWindow.ShowDialog();
@@ -171,14 +171,17 @@ namespace VelviNex.Client.Image
         private void AddImagesRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             _progressWindow.Close();
+            if (e.Error != null)
+            {
+                _messageBoxService.Error(e.Error);
+            }
         }
 
         private void AddImagesDoWork(object sender, DoWorkEventArgs e)
         {
-            // The argument is the live ToImport item collection, read on the worker thread;
-            // ImportOnClick clears it only after ShowDialog returns, so it must not be changed
-            // while the worker runs.
-            if (!(e.Argument is ItemCollection items)) return;
+            // The argument is a copy of the ToImport items taken on the UI thread, since the
+            // list box's own collection may only be read there.
+            if (!(e.Argument is List<object> items)) return;
             var paths = new List<string>();
             foreach (var item in items)
             {
@@ -248,13 +251,11 @@ namespace VelviNex.Client.Image
         /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
         private void AddFolderOnClick(object sender, RoutedEventArgs e)
         {
-            var addFolder = new FolderBrowserDialog { SelectedPath = _lastSelectedPath };
-            addFolder.ShowDialog();
-            // The chosen path is remembered even when the dialog is cancelled, so the next dialog
-            // opens where the last one left it.
+            using var addFolder = new FolderBrowserDialog { SelectedPath = _lastSelectedPath };
+            if (addFolder.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
+            // The chosen path is remembered, so the next dialog opens where the last one left it.
             _lastSelectedPath = addFolder.SelectedPath;
 
-            // A cancelled dialog still reaches validation with whatever SelectedPath holds.
             if (!ToImport.Items.Contains(addFolder.SelectedPath))
             {
                 var result = ImageFileValidator.ValidateFolder(addFolder.SelectedPath);

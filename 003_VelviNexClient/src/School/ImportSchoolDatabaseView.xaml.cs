@@ -21,6 +21,7 @@ namespace VelviNex.Client.School
         /// dialog closes, hence volatile.
         /// </summary>
         private volatile int _importedRecords;
+        private bool _importFailed;
         private Entities.School _thisSchool;
         public ImportSchoolDatabaseView()
         {
@@ -396,8 +397,9 @@ namespace VelviNex.Client.School
             bw1.RunWorkerCompleted += ImportRunWorkerCompleted;
             bw1.RunWorkerAsync(viewModel);
             _progressWindow.ShowDialog();
+            if (_importFailed) return;
 
-            // Column mappings are queued and saved only after the student save has finished, and
+            // Column mappings are queued and saved only after the student save has succeeded, and
             // only when every row passed the length checks.
             viewModel.DequeueFields();
             EnqueueField("Address", cbAddress, _thisSchool, viewModel);
@@ -450,6 +452,11 @@ namespace VelviNex.Client.School
         private void ImportRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             _progressWindow.Close();
+            _importFailed = e.Error != null;
+            if (_importFailed)
+            {
+                _messageBoxService.Error(e.Error);
+            }
         }
 
         private void ImportDoWork1(object sender, DoWorkEventArgs e)
@@ -538,8 +545,8 @@ namespace VelviNex.Client.School
             if (Schools.SelectedItem != null &&
                 _messageBoxService.Confirm("Do you really want to delete the school file " + school.SchoolName + " and all its students?", "Delete Database?"))
             {
-                (DataContext as ImportSchoolDatabaseViewModel)?.DeleteSchool(school);
-                Schools.Items.Remove(Schools.SelectedItem);
+                if ((DataContext as ImportSchoolDatabaseViewModel)?.DeleteSchool(school) == true)
+                    Schools.Items.Remove(Schools.SelectedItem);
             }
         }
 

@@ -48,6 +48,7 @@ namespace VelviNex.Client.School
         public bool FileStartsWithHeaders, FileCommaDelemited;
         private ITextReaderConverter _textFileConverter;
         private ProgressWindow _progressWindow;
+        private bool _schoolDeleted;
 
         public DataTable Data
         {
@@ -177,9 +178,9 @@ namespace VelviNex.Client.School
 
         /// <summary>
         /// ShowDialog blocks until the worker's completion handler closes the window, so this call
-        /// returns only after the delete has finished.
+        /// returns only after the delete has finished; false when it failed.
         /// </summary>
-        internal void DeleteSchool(School school)
+        internal bool DeleteSchool(School school)
         {
             _progressWindow = new ProgressWindow();
 
@@ -189,10 +190,16 @@ namespace VelviNex.Client.School
             _currentWorker.RunWorkerAsync(school);
 
             _progressWindow.ShowDialog();
+            return _schoolDeleted;
         }
         private void DeleteSchoolRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             _progressWindow.Close();
+            _schoolDeleted = e.Error == null;
+            if (!_schoolDeleted)
+            {
+                _messageBoxService.Error(e.Error);
+            }
         }
         private void DeleteSchoolDoWork(object sender, DoWorkEventArgs e)
         {

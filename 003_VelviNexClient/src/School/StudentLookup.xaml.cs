@@ -22,8 +22,8 @@ namespace VelviNex.Client.School
         {
             if (FoundSequences.Items.Count > 0)
             {
-                // The first sequence is always taken, whatever the user selected in the list.
-                FoundSequences.SelectedIndex = 0; //if found sequneces is set
+                // The user's selection is kept; with none, the first sequence is taken.
+                if (FoundSequences.SelectedItem == null) FoundSequences.SelectedIndex = 0; //if found sequneces is set
                 if (FoundSequences.SelectedItem != null)
                 {
                     // A non-int item yields 0, not the -1 default.
