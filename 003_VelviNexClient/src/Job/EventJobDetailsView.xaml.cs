@@ -21,6 +21,7 @@ namespace VelviNex.Client.Job
         public List<System.Windows.Controls.CheckBox> Checkboxen;
         private JobDetailsViewModel _dataContext;
         private ProgressWindow _progressWindow;
+        private System.Exception _saveError;
 
         public EventJobDetailsView(IProgramProxyContract programProxyContract, IMessageBoxService messageBoxService)
         {
@@ -75,20 +76,30 @@ namespace VelviNex.Client.Job
             _dataContext.CurrentJob.EventText2 = Event2.Text;
             _dataContext.CurrentJob.EventDate = Date.Text;
                         _dataContext.CurrentJob.School = SchoolName.Text;
-            // This throws if no program is selected, since SelectedItem is null then.
-            _dataContext.CurrentJob.ProgramId = ((VelviNex.Entities.Program)this.Program.SelectedItem).ProgramId;
+            // When no program is selected, the job keeps its previous ProgramId.
+            var program = this.Program.SelectedItem as VelviNex.Entities.Program;
+            if (program != null)
+            {
+                _dataContext.CurrentJob.ProgramId = program.ProgramId;
+            }
 		    
             System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
             worker.DoWork += OKButtonClickDoWork;
             worker.RunWorkerCompleted += OKButtonClickRunWorkerCompleted;
             _progressWindow = new ProgressWindow();
             // The worker is started before ShowDialog, which blocks until the completed handler
-            // closes the progress window. The dialog then closes whatever the save outcome,
-            // because e.Error is never checked.
+            // closes the progress window.
             worker.RunWorkerAsync();
 
             //Next, if all goes well, save the job.
             _progressWindow.ShowDialog();
+
+            // A failed save shows its error and leaves the dialog open.
+            if (_saveError != null)
+            {
+                _messageBoxService.Error(_saveError);
+                return;
+            }
 
             //Post processing.
             DialogResult = true;
@@ -98,6 +109,7 @@ namespace VelviNex.Client.Job
         //Called by the main thread when the worker thread has completed.
         private void OKButtonClickRunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            _saveError = e.Error;
             _progressWindow.Close();
         }
         private void OKButtonClickDoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
@@ -107,7 +119,7 @@ namespace VelviNex.Client.Job
 
         /// <summary>
         /// The program list and texts are loaded here, so the DataContext must already be a
-        /// JobDetailsViewModel when the window loads. The school text is not filled in.
+        /// JobDetailsViewModel when the window loads.
         /// </summary>
         private void Window_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
@@ -127,6 +139,12 @@ namespace VelviNex.Client.Job
             Event1.Text = _dataContext.CurrentJob.EventText1;
             Event2.Text = _dataContext.CurrentJob.EventText2;
             Date.Text = _dataContext.CurrentJob.EventDate;
+            SchoolName.Text = _dataContext.CurrentJob.School;
+            _dataContext.InitField(_dataContext.CurrentJob.JobId);
+            foreach (var cb in Checkboxen)
+            {
+                cb.IsChecked = _dataContext.FieldEnabled(cb.Name);
+            }
         }
     }
 }

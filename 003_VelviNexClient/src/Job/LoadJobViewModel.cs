@@ -10,6 +10,7 @@ namespace VelviNex.Client.Job {
     private readonly IJobProxyContract _jobProxy;
     public Entities.Job CurrentJob;
     private ProgressWindow _progressWindow;
+    private System.Exception _deleteError;
 
     public LoadJobViewModel() {
       _jobProxy = App.Resolve<IJobProxyContract>();
@@ -35,12 +36,14 @@ namespace VelviNex.Client.Job {
             worker.RunWorkerCompleted += DeleteJob_RunWorkerCompleted;
             worker.RunWorkerAsync(job);
             // ShowDialog blocks here; the completed handler closes the window, which lets this
-            // method return.
+            // method return. A failed delete is thrown on to the caller, so the job stays listed.
             _progressWindow.ShowDialog();
+            if (_deleteError != null) throw _deleteError;
     }
 
     private void DeleteJob_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
       // RunWorkerCompleted is raised on the UI thread, so closing the window here is allowed.
+      _deleteError = e.Error;
       _progressWindow.Close();
     }
     private void DeleteJob_DoWork(object sender, DoWorkEventArgs e) {

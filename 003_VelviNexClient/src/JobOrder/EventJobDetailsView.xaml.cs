@@ -25,6 +25,7 @@ namespace VelviNex.Client.JobOrder
         
         private JobDetailsViewModel _dataContext;
         private ProgressWindow _progressWindow;
+        private System.Exception _saveError;
 
         public EventJobDetailsView()
         {
@@ -72,9 +73,12 @@ namespace VelviNex.Client.JobOrder
             _dataContext.CurrentJob.EventText2 = Event2.Text;
             _dataContext.CurrentJob.EventDate = Date.Text;
             _dataContext.CurrentJob.School = SchoolName.Text;
-            // Throws when no program is selected, because the cast yields null before ProgramId is
-            // read.
-            _dataContext.CurrentJob.ProgramId = (Program.SelectedItem as VelviNex.Entities.Program).ProgramId;
+            // When no program is selected, the job keeps its previous ProgramId.
+            var program = Program.SelectedItem as VelviNex.Entities.Program;
+            if (program != null)
+            {
+                _dataContext.CurrentJob.ProgramId = program.ProgramId;
+            }
 
             // Saving runs off the UI thread while the modal progress window blocks input;
             // ShowDialog returns only once the completed handler closes it.
@@ -85,8 +89,12 @@ namespace VelviNex.Client.JobOrder
             worker.RunWorkerAsync(); 
             _progressWindow.ShowDialog();
 
-            // Runs after the save finishes, whether or not it succeeded, since the worker's error
-            // is never inspected.
+            // A failed save shows its error and leaves the dialog open.
+            if (_saveError != null)
+            {
+                _messageBoxService.Error(_saveError);
+                return;
+            }
             DialogResult = true;
             Close();
         }
@@ -96,6 +104,7 @@ namespace VelviNex.Client.JobOrder
         /// </summary>
         private void OkButtonClickRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            _saveError = e.Error;
             _progressWindow.Close();
         }
 
@@ -114,7 +123,7 @@ namespace VelviNex.Client.JobOrder
             {
                 Program.Items.Add(program);
                 // Selects the program matching the job's saved ProgramId; if none matches, nothing
-                // is selected and OK will fail.
+                // is selected and OK keeps that ProgramId.
                 if (program.ProgramId == _dataContext.CurrentJob.ProgramId)
                 {
                     Program.SelectedItem = program;

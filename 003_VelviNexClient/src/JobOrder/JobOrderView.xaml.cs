@@ -151,6 +151,8 @@ namespace VelviNex.Client.JobOrder
 				  int seq = 1;
 				  if (int.TryParse(vm.SeqValue, out seq))
 				  {
+					  // Saved first, because Initialize replaces the order on screen.
+					  _viewModel.OnSaveCommand(sender);
 					  _viewModel.Initialize(_viewModel.CurrentJobId, seq);
 					  _viewModel.BindData();
 					  ThisCropper.BindData();

@@ -339,9 +339,9 @@ namespace VelviNex.Client.JobOrder
                 textReader.Read(file, ',');           
                 var barCodes = textConverter.ConvertToBarcodeScans(textReader);
 
-                // The first barcode of the first file decides which subject is shown after the
-                // import; an empty first file makes barCodes[0] throw.
-                if (firstSubjectId == 0)
+                // The first barcode of the first file that has any decides which subject is shown
+                // after the import.
+                if (firstSubjectId == 0 && barCodes.Count > 0)
                     firstSubjectId = barCodes[0];
 
 
@@ -360,7 +360,8 @@ namespace VelviNex.Client.JobOrder
 
             Initialize(CurrentJobId, existingSeq);
 
-            LoadSubject(firstSubjectId);
+            if (firstSubjectId > 0)
+                LoadSubject(firstSubjectId);
             BindData();
            
             _logger.Info(string.Format("Import barcodes complete for job id {0}", CurrentJobId));            

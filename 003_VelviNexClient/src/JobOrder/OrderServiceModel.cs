@@ -31,6 +31,9 @@ namespace VelviNex.Client.JobOrder
             _hasChanges = false;
 
             IsEnabled = isEnabled;
+            // The stored flag starts as the box is shown, so unchecking a service loaded with text
+            // still disables its box.
+            _enableTextInput = EnableTextInput;
         }
 
         #endregion
@@ -206,8 +209,9 @@ namespace VelviNex.Client.JobOrder
             }
             set
             {
-                // Turning selection on raises the notice for EnableTextInput before _isSelected is
-                // updated at the end of the setter.
+                // _isSelected is updated first, so the EnableTextInput notices below read the new
+                // selection.
+                _isSelected = value;
                 if (value)
                 {
                     EnableTextInput = true;
@@ -219,8 +223,6 @@ namespace VelviNex.Client.JobOrder
                     ServiceValueText = string.Empty;
                     EnableTextInput = false;
                 }
-
-                _isSelected = value;
             }
         }
 

@@ -21,6 +21,7 @@ namespace VelviNex.Client.JobOrder
         public List<CheckBox> RetainCheckboxList { get; set; }
 
         private ProgressWindow _progressWindow = new ProgressWindow();
+        private Exception _saveError;
 
         public SportsJobDetailsView()
         {
@@ -112,16 +113,22 @@ namespace VelviNex.Client.JobOrder
             bw.RunWorkerAsync();
 
             // ShowDialog blocks here until OkButtonClickRunWorkerCompleted closes the window, so
-            // the dialog closes only after SaveJob finishes. That holds even if SaveJob throws,
-            // because the completed event still fires and its error is not checked.
+            // the dialog closes only after SaveJob finishes; a failed save shows its error and
+            // leaves the dialog open.
             _progressWindow.ShowDialog();
 
+            if (_saveError != null)
+            {
+                _messageBoxService.Error(_saveError);
+                return;
+            }
             DialogResult = true;
             Close();
         }
 
         void OkButtonClickRunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            _saveError = e.Error;
             _progressWindow.Close();
         }
 

@@ -20,6 +20,7 @@ namespace VelviNex.Client.JobOrder
         private JobDetailsViewModel _dataContext;
 
         private ProgressWindow _progressWindow = new ProgressWindow();
+        private Exception _saveError;
 
         public UnderclassJobDetailsView()
         {
@@ -150,15 +151,21 @@ namespace VelviNex.Client.JobOrder
             bw.RunWorkerAsync();
 
             // Blocks until the save completes and OkButtonRunWorkerCompleted closes the progress
-            // window; the dialog then reports true whether or not SaveJob threw.
+            // window; a failed save shows its error and leaves the dialog open.
             _progressWindow.ShowDialog();
 
+            if (_saveError != null)
+            {
+                _messageBoxService.Error(_saveError);
+                return;
+            }
             DialogResult = true;
             Close();
         }
 
         void OkButtonRunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            _saveError = e.Error;
             _progressWindow.Close();
         }
 

@@ -77,6 +77,21 @@ namespace VelviNex.Tests.Client
         }
 
         [Fact]
+        public void AServicesTextBoxIsEnabledWhileItsBoxIsChecked()
+        {
+            var blank = new OrderServiceModel(new JobOrderServiceInfo { ServiceId = 1004 }, true);
+            var loaded = new OrderServiceModel(new JobOrderServiceInfo { ServiceId = 1005, ServiceValueText = "Blue" }, true);
+            var shown = new List<string>();
+            foreach (var service in new[] { blank, loaded })
+                service.PropertyChanged += (s, e) => { if (e.PropertyName == "EnableTextInput") shown.Add($"{((OrderServiceModel)s).ServiceId} {((OrderServiceModel)s).EnableTextInput}"); };
+
+            blank.IsSelected = true;
+            blank.IsSelected = false;
+            loaded.IsSelected = false;
+            Assert.Equal(new[] { "1004 True", "1004 False", "1005 False" }, shown);
+        }
+
+        [Fact]
         public void AFilterStartsOnAnImageWithNoSubjectAndItsEndKeepsTheOrderOnScreen()
         {
             using (var api = new ApiHost())
