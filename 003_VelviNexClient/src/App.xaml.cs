@@ -194,9 +194,9 @@ namespace VelviNex.Client
             catch (Exception)
             {
                 // Each fallback entry is a timestamp, a tab, and ex.ToString(), which includes the
-                // stack trace and inner exceptions.
+                // stack trace and inner exceptions, ended by a line break.
                 File.AppendAllText(AppDomain.CurrentDomain.BaseDirectory + "\\DataMatchlog.txt",
-                    string.Format("{0} \t {1}", DateTime.Now.ToString("u"), ex));
+                    string.Format("{0} \t {1}{2}", DateTime.Now.ToString("u"), ex, Environment.NewLine));
             }
         }
     }

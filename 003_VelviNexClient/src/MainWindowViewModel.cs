@@ -230,12 +230,15 @@ namespace VelviNex.Client
         #region job sub menu
 
         /// <summary>
-        /// Closing the current job first means a cancelled dialog leaves no job open.
+        /// Closing the current job first means a cancelled dialog leaves no job open; a job that
+        /// could not be saved and closed stays open and no other job is opened over it.
         /// </summary>
         private void OnFileOpenJobCommand(string obj)
         {
             VersionNumberVisible = System.Windows.Visibility.Hidden;
             OnFileCloseJobCommand(obj);
+            if (_jobOrderViewModel != null)
+                return;
             var openJobViewModel = App.Resolve<LoadJobView>();
             var result = openJobViewModel.ShowDialog();
             if (result == true)
@@ -244,6 +247,8 @@ namespace VelviNex.Client
                 // throws here.
                 var loadJobViewModel = (LoadJobViewModel)openJobViewModel.DataContext;
                 var jobId = loadJobViewModel.CurrentJob.JobId;
+                // A new-job view model left from a cancelled new job must not stand for this job.
+                _jobViewModel = null;
                 SetJobView(jobId);
             }
 
@@ -399,6 +404,8 @@ namespace VelviNex.Client
                 return;
 
             OnFileCloseJobCommand(obj); // close current job 
+            if (_jobOrderViewModel != null)
+                return;
             _jobViewModel = App.Resolve<JobViewModel>();
             // When this returns false, nothing after it runs: no imports, no job view and no
             // open-job record.
@@ -626,12 +633,13 @@ namespace VelviNex.Client
         #region Setup sub menu
 
         /// <summary>
-        /// Switching account clears the current view and job view before the login dialog appears,
-        /// even if the login is then cancelled. The logged-in flag is only updated when the dialog
-        /// provides a view model.
+        /// Switching account saves and closes the current job and clears the current view and job
+        /// view before the login dialog appears, even if the login is then cancelled. The logged-in
+        /// flag is only updated when the dialog provides a view model.
         /// </summary>
         private void OnSetupSelectAccountCommand(Object parm)
         {
+            OnFileCloseJobCommand(null);
             CurrentViewModel = null;
             _jobViewModel = null;
             var loginView = new LoginView();

@@ -11,7 +11,7 @@ namespace VelviNex.Client.Preorder
     {
         private PreOrderJobField _preOrderJobField;
         /// <summary>
-        /// Set false at construction and never set true by any setter, so HasChanges stays false.
+        /// Set false at construction and true by any setter that changes a value.
         /// </summary>
         private bool _hasChanges;
 
@@ -41,15 +41,12 @@ namespace VelviNex.Client.Preorder
                 {
                     _preOrderJobField.PreOrderJobFieldId = value;
                     OnPropertyChanged("PreOrderJobFieldId");
+                    _hasChanges = true;
 
                 }
             }
         }
 
-        /// <summary>
-        /// The property name differs from the name raised in change notification, so bindings to
-        /// PreOrderdId are not refreshed by this setter.
-        /// </summary>
         public int PreOrderdId
         {
             get { return _preOrderJobField.PreOrderId; }
@@ -58,7 +55,8 @@ namespace VelviNex.Client.Preorder
                 if (value != _preOrderJobField.PreOrderId)
                 {
                     _preOrderJobField.PreOrderId = value;
-                    OnPropertyChanged("PreOrderId");
+                    OnPropertyChanged("PreOrderdId");
+                    _hasChanges = true;
                 }
             }
         }
@@ -72,6 +70,7 @@ namespace VelviNex.Client.Preorder
                 {
                     _preOrderJobField.PreOrderJobType = value;
                     OnPropertyChanged("PreOrderJobType");
+                    _hasChanges = true;
                 }
             }
         }
@@ -85,14 +84,11 @@ namespace VelviNex.Client.Preorder
                 {
                     _preOrderJobField.DisplayName = value;
                     OnPropertyChanged("DisplayName");
+                    _hasChanges = true;
                 }
             }
         }
 
-        /// <summary>
-        /// Notification uses "PropertyName", not this property's name, so bindings on ProperityName
-        /// miss updates.
-        /// </summary>
         public string ProperityName
         {
             get { return _preOrderJobField.PropertyName; }
@@ -101,7 +97,8 @@ namespace VelviNex.Client.Preorder
                 if (value != _preOrderJobField.PropertyName)
                 {
                     _preOrderJobField.PropertyName = value;
-                    OnPropertyChanged("PropertyName");
+                    OnPropertyChanged("ProperityName");
+                    _hasChanges = true;
                 }
             }
         }
@@ -115,6 +112,7 @@ namespace VelviNex.Client.Preorder
                 {
                     _preOrderJobField.IsSelected = value;
                     OnPropertyChanged("IsSelected");
+                    _hasChanges = true;
                 }
             }
         }
@@ -128,6 +126,7 @@ namespace VelviNex.Client.Preorder
                 {
                     _preOrderJobField.IsRequired = value;
                     OnPropertyChanged("IsRequired");
+                    _hasChanges = true;
                 }
             }
         }
@@ -141,6 +140,7 @@ namespace VelviNex.Client.Preorder
                 {
                     _preOrderJobField.IsRetained = value;
                     OnPropertyChanged("IsRetained");
+                    _hasChanges = true;
                 }
             }
         }

@@ -125,7 +125,7 @@ namespace VelviNex.Client.Preorder
                 return;
             }
 
-            // The preorder is saved inactive and as a non-retake, whatever IsRetake holds.
+            // The preorder is saved inactive.
             var preOrder = new PreOrder
             {
                 SchoolName = SchoolName,
@@ -142,7 +142,7 @@ namespace VelviNex.Client.Preorder
                 HasDatabase = IsPreOrderJobWithDatabase,
                 ShippingFee = ShippingFee,
                 IsUnderclassOnly = IsUnderclassOnly,
-                IsRetake = false
+                IsRetake = IsRetake
             };
 
             try

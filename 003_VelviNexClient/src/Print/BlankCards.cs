@@ -43,8 +43,11 @@ namespace VelviNex.Client.Print
 
         private void OKClick(object sender, EventArgs e)
         {
-            // This throws if no school is selected, because the cast gives null before School is
-            // read.
+            if (this.Schools.SelectedItem == null)
+            {
+                App.Resolve<IMessageBoxService>().Show("Please select a school.");
+                return;
+            }
             School school = (this.Schools.SelectedItem as ListboxItemSchool).School;
 
             // The count is passed as raw text; the view model checks it before printing.

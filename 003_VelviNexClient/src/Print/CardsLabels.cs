@@ -52,8 +52,13 @@ namespace VelviNex.Client.Print
 
         private void OKClick(object sender, EventArgs e)
         {
-            // This throws if no school is selected; a missing card stock or sort order is passed
-            // on as null.
+            // A missing school is asked for here; a missing card stock or sort order is passed on
+            // as null.
+            if (this.Schools.SelectedItem == null)
+            {
+                App.Resolve<IMessageBoxService>().Show("Please select a school.");
+                return;
+            }
             School school = (this.Schools.SelectedItem as ListboxItemSchool).School;
 
             this._dataContext.Print(

@@ -56,7 +56,9 @@ namespace VelviNex.Client.Program
         private void datagrid1_RowEditEnding(object sender, System.Windows.Controls.DataGridRowEditEndingEventArgs e)
         {
             var model = DataContext as ProgramViewModel;
-            // Every committed inline edit of a description is saved at once.
+            // Every committed inline edit of a description is saved at once; a cancelled one is not.
+            if (e.EditAction == DataGridEditAction.Cancel)
+                return;
             model.RowEditEnded(e.Row.Item);
         }
 
