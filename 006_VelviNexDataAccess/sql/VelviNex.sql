@@ -419,7 +419,7 @@ CREATE TABLE dbo.PreOrderLine (
 );
 GO
 
--- Lookup rows whose ids the code hard-codes (001_VelviNexBusinessHardcodedLookups, 008's
+-- Lookup rows whose ids the code hard-codes (VelviNex.Business.HardcodedLookups, 008's
 -- JobFactoryService): the procedures and services look them up by these ids.
 
 SET IDENTITY_INSERT dbo.Service ON;
