@@ -419,8 +419,8 @@ CREATE TABLE dbo.PreOrderLine (
 );
 GO
 
--- Lookup rows whose ids the code hard-codes (VelviNex.Business.HardcodedLookups, 008's
--- JobFactoryService): the procedures and services look them up by these ids.
+-- Lookup rows whose ids the code hard-codes (VelviNex.Business.HardcodedLookups, and
+-- JobFactoryService of VelviNex.Facotry.Services): the procedures and services look them up by these ids.
 
 SET IDENTITY_INSERT dbo.Service ON;
 INSERT INTO dbo.Service (ServiceId, ServiceDesc, ServiceValue, ValueDesc, Status, StatusChangedDate) VALUES
