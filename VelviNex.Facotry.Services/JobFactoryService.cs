@@ -167,22 +167,22 @@ namespace VelviNex.Facotry.Services
             return importOrder.Background;
         }
 
-        private bool IsRetouchingService(ImportOrder importOrde)
+        private bool IsRetouchingService(ImportOrder importOrder)
         {
-            if (string.IsNullOrEmpty(importOrde.Retouch))
+            if (string.IsNullOrEmpty(importOrder.Retouch))
             {
                 return false;
             }
             // Only a lone "r" or "R" counts as retouching. Any other text, such as "yes", adds no
             // service. ToLower uses the current culture.
-            return importOrde.Retouch.ToLower() == "r";
+            return importOrder.Retouch.ToLower() == "r";
         }
 
-        private OrderService CreateOrderService(int job, int orderId, int serviceId, string value)
+        private OrderService CreateOrderService(int jobId, int orderId, int serviceId, string value)
         {
             return new OrderService
             {
-                JobId = job,
+                JobId = jobId,
                 OrderId = orderId,
                 ServiceId = serviceId,
                 ServiceValueText = value
