@@ -536,7 +536,7 @@ namespace VelviNex.Business.Services
         {
             foreach (var destroy in toDestroy)
             {
-                _orderServiceRepository.Delete((long)destroy.JobOrderServicesId);
+                _orderServiceRepository.Delete(destroy.JobOrderServicesId);
             }
             _unitOfWork.Commit();
         }
@@ -550,7 +550,7 @@ namespace VelviNex.Business.Services
                     _orderServiceRepository.GetMany(candidate => candidate.OrderId == orderId && candidate.ServiceId == serviceId && candidate.JobId == jobId));
             if (fromDb.Count > 0)
             {
-                _orderServiceRepository.Delete((long)fromDb[0].JobOrderServicesId);
+                _orderServiceRepository.Delete(fromDb[0].JobOrderServicesId);
             }
             _unitOfWork.Commit();
         }
@@ -571,7 +571,7 @@ namespace VelviNex.Business.Services
 
         public void Save(Entities.OrderService orderService)
         {
-            var fromDb = _orderServiceRepository.GetById((long)orderService.JobOrderServicesId);
+            var fromDb = _orderServiceRepository.GetById(orderService.JobOrderServicesId);
             if (fromDb != null && fromDb.JobOrderServicesId > 0)
             {
                 _orderServiceRepository.Update(orderService);
