@@ -603,12 +603,11 @@ namespace VelviNex.Business.Services
             var order = _orderRepository.GetById(orderId);
             var subject = _subjectDataRepository.GetById(subjectDataId);
             var services = _orderServiceRepository.GetByOrderId(orderId);
-            var osd = new OrderSubjectDataWithPreOrder {
+            return new OrderSubjectDataWithPreOrder {
                 Order = order,
                 SubjectData = subject,
                 OrderServices = services
             };
-            return osd;
         }
     }
 
