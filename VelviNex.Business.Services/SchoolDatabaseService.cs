@@ -11,10 +11,10 @@ namespace VelviNex.Business.Services
         private readonly ISchoolDatabaseImportRepository _schoolDatabaseImportRepository;
         private readonly IImportUnitOfWork _unitOfWork;
 		
-        public SchoolDatabaseService(ISchoolDatabaseImportRepository schoolDatabaseImportImportRepository,
+        public SchoolDatabaseService(ISchoolDatabaseImportRepository schoolDatabaseImportRepository,
 		        IImportUnitOfWork unitOfWork)
         {
-            _schoolDatabaseImportRepository = schoolDatabaseImportImportRepository;
+            _schoolDatabaseImportRepository = schoolDatabaseImportRepository;
 			_unitOfWork = unitOfWork;
         }
 
