@@ -633,9 +633,9 @@ namespace VelviNex.Business.Services
 
         public Dictionary<int, List<PreOrderData>> GetBySchool(int schoolId)
         {
-            var prerders = _preOrderDataRepository.GetBySchool(schoolId);
+            var preOrders = _preOrderDataRepository.GetBySchool(schoolId);
             var mapped = new Dictionary<int, List<PreOrderData>>();
-            foreach (var preOrderData in prerders)
+            foreach (var preOrderData in preOrders)
             {
 
                 if (!mapped.ContainsKey(preOrderData.SubjectDataId))
