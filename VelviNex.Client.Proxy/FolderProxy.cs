@@ -30,8 +30,8 @@ namespace VelviNex.Client.Proxy
             IRestRequest request = _requestFactory.CreateRequest("api/folder", Method.GET);
             request.AddParameter("jobid",jobId);
             IRestResponse response = Client.Execute(request);
-            List<Folder> fieldResults = _responseDeserializer.Deserialize<List<Folder>>(response);
-            return fieldResults;
+            List<Folder> folderResults = _responseDeserializer.Deserialize<List<Folder>>(response);
+            return folderResults;
         }
 
         /// <summary>
