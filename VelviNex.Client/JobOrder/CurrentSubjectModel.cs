@@ -510,9 +510,9 @@ namespace VelviNex.Client.JobOrder
             // entry therefore clears the pose.
             set
             {
-                int myInt = 0;
-                int.TryParse(value, out myInt);
-                _subjectData.Pose = myInt;
+                int pose = 0;
+                int.TryParse(value, out pose);
+                _subjectData.Pose = pose;
                 
                 OnPropertyChanged("Pose");
                 _hasChanges = true;
