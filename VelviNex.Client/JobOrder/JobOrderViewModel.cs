@@ -373,7 +373,7 @@ namespace VelviNex.Client.JobOrder
             var existingSeq = _jobOrderInfo.CurrentOrder.OrderSeq;
             var preOrderImport = App.Resolve<PreOrderImportHelper>();
             
-            preOrderImport.Import(CurrentJobId, SchoolId, true);
+            preOrderImport.Import(CurrentJobId, SchoolId, ForceRefresh);
 
             Initialize(CurrentJobId, existingSeq);
             // CurrentSubject still holds the subject loaded before the import, so the same subject,
