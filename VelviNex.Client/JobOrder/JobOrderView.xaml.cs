@@ -587,7 +587,7 @@ namespace VelviNex.Client.JobOrder
         private void OnClickNextFilter(object sender, RoutedEventArgs e)
         {
             // Filter 5 skips the save before moving to the next set.
-            if (_viewModel.CurrentFilter != 5)
+            if (_viewModel.CurrentFilter != (int)OrderFilterTypes.PackageExistWithoutScans)
             {
                 _viewModel.OnSaveCommand(sender);
             }

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
 using System.Windows;
+using VelviNex.Business.Enums;
 using VelviNex.Client.Contracts;
 using VelviNex.Client.Core;
 using VelviNex.Core.FileReader;
@@ -107,7 +108,7 @@ namespace VelviNex.Client.JobOrder
 
             // Filter 5 keeps the position fixed: the increment is forced to 0, so the current
             // FilterSeq is returned, clamped to the valid range.
-            if (_jobOrderInfo.CurrentOrder.Filter == 5)
+            if (_jobOrderInfo.CurrentOrder.Filter == (int)OrderFilterTypes.PackageExistWithoutScans)
             {
                 incement = 0;
             }
