@@ -86,12 +86,12 @@ namespace VelviNex.Client.Job
 
         private void NavigationButtons_Lookup(object sender, RoutedEventArgs e)
         {
-            JobViewModel m = DataContext as JobViewModel;
+            JobViewModel viewModel = DataContext as JobViewModel;
             // Lookup runs only when the view model allows it, and focus then goes to the first
             // package box for entry.
-            if (m.LookupEnabled)
+            if (viewModel.LookupEnabled)
             {
-                m.Lookup();
+                viewModel.Lookup();
                 P1.Focus();
             }
         }
@@ -204,12 +204,12 @@ namespace VelviNex.Client.Job
         /// </summary>
         private void ServiceChecked(object sender, RoutedEventArgs e)
         {
-            var _this = DataContext as JobViewModel;
-            if (_this == null)
+            var viewModel = DataContext as JobViewModel;
+            if (viewModel == null)
             {
                 return;
             }
-            if (_this.ServiceCheckedLockout)
+            if (viewModel.ServiceCheckedLockout)
                 return;
             CheckBox cb = sender as CheckBox;
             if (cb == null)
@@ -237,7 +237,7 @@ namespace VelviNex.Client.Job
                     // When Wallets is checked with an empty name, the active order's first name is
                     // filled in as the default.
                     if (WalletName.Text == "")
-                        WalletName.Text = _this.GetActiveOrderFirstName();
+                        WalletName.Text = viewModel.GetActiveOrderFirstName();
                     text = WalletName.Text;
                 }
                 else
@@ -247,7 +247,7 @@ namespace VelviNex.Client.Job
             }
             // The service is keyed by the checkbox caption (for example "Green Screen"), so
             // changing a Content value changes what the view model receives.
-            _this.CheckedService(cb.Content as string, cb.IsChecked.GetValueOrDefault(), text);
+            viewModel.CheckedService(cb.Content as string, cb.IsChecked.GetValueOrDefault(), text);
         }
 
         private void ServiceTextLostFocus(object sender, RoutedEventArgs e)
@@ -361,14 +361,14 @@ namespace VelviNex.Client.Job
             // returns to the ID field.
             if (e.Key == Key.Return)
             {
-                var x = DataContext as JobViewModel;
+                var viewModel = DataContext as JobViewModel;
                 if (P1.Text == "SL")
                 {
-                    x.SlateCurrent();
+                    viewModel.SlateCurrent();
                     return;
                 }
 
-                x.GoForward1();
+                viewModel.GoForward1();
                 VelvinexId.Focus();
             }
         }
