@@ -48,14 +48,14 @@ namespace VelviNex.Client.Job
             }
             // Without a LoadJobViewModel as DataContext the click does nothing and the dialog
             // stays open.
-            if (DataContext is LoadJobViewModel selectedJob)
+            if (DataContext is LoadJobViewModel viewModel)
             {
-                selectedJob.CurrentJob = (Entities.Job)AvailableJobs.SelectedItem;
+                viewModel.CurrentJob = (Entities.Job)AvailableJobs.SelectedItem;
                 // When the job is open on another computer the user is warned and the dialog stays
                 // open so another job can be picked.
-                if (!IsJobOpen(selectedJob.CurrentJob.JobId))
+                if (!IsJobOpen(viewModel.CurrentJob.JobId))
                 {
-                    SetJobAsOpen(selectedJob.CurrentJob.JobId);
+                    SetJobAsOpen(viewModel.CurrentJob.JobId);
                     DialogResult = true;
                     Close();
                 }
@@ -66,8 +66,8 @@ namespace VelviNex.Client.Job
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            if (DataContext is LoadJobViewModel jobView)
-                foreach (var job in jobView.GetJobs())
+            if (DataContext is LoadJobViewModel viewModel)
+                foreach (var job in viewModel.GetJobs())
                 {
                     AvailableJobs.Items.Add(job);
                 }

@@ -30,9 +30,9 @@ namespace VelviNex.Client.Job
 
         private void CreateNewJobClick(object sender, RoutedEventArgs e)
         {
-            if (DataContext is not NewJobViewModel job) return;
+            if (DataContext is not NewJobViewModel viewModel) return;
 
-            job.CurrentJob = new Entities.Job { JobName = JobName.Text };
+            viewModel.CurrentJob = new Entities.Job { JobName = JobName.Text };
 
             // Each check stops at the first missing choice and shows a warning, leaving CurrentJob
             // partly filled.
@@ -41,8 +41,8 @@ namespace VelviNex.Client.Job
                 _messageBoxService.Warning("Please select a program");
                 return;
             }
-            if (Program.SelectedItem is Entities.Program program1)
-                job.CurrentJob.ProgramId = program1.ProgramId;
+            if (Program.SelectedItem is Entities.Program program)
+                viewModel.CurrentJob.ProgramId = program.ProgramId;
 
             if (JobType.SelectedItem == null)
             {
@@ -50,7 +50,7 @@ namespace VelviNex.Client.Job
                 return;
             }
             if (JobType.SelectedItem is Entities.JobType jobType)
-                job.CurrentJob.JobTypeId = jobType.JobTypeId;
+                viewModel.CurrentJob.JobTypeId = jobType.JobTypeId;
 
             // With neither radio button checked the manual-entry branch runs, so a new school is
             // created.
@@ -62,29 +62,29 @@ namespace VelviNex.Client.Job
                     return;
                 }
                 if (SchoolDatabases.SelectedItem is Entities.School school)
-                    job.CurrentJob.SchoolId = school.SchoolId;
+                    viewModel.CurrentJob.SchoolId = school.SchoolId;
                 // An existing school keeps its SchoolId, which makes SaveJob skip saving the
                 // school.
-                job.CurrentSchool = SchoolDatabases.SelectedItem as Entities.School;
+                viewModel.CurrentSchool = SchoolDatabases.SelectedItem as Entities.School;
             }
             else
             {
                 // A new School has no positive SchoolId yet, so SaveJob saves it first to obtain
                 // one.
-                job.CurrentSchool = new Entities.School();
-                job.CurrentJob.School = newDatabaseName.Text;
-                job.CurrentSchool.SchoolName = newDatabaseName.Text;
-                job.CurrentJob.DataEntry = true;
+                viewModel.CurrentSchool = new Entities.School();
+                viewModel.CurrentJob.School = newDatabaseName.Text;
+                viewModel.CurrentSchool.SchoolName = newDatabaseName.Text;
+                viewModel.CurrentJob.DataEntry = true;
             }
             // Validation runs after the school choice, so ValidJob sees the final CurrentJob.
-            if (job.ValidJob())
+            if (viewModel.ValidJob())
             {
-                job.SaveJob();
+                viewModel.SaveJob();
                 DialogResult = true;
                 Close();
                 return;
             }
-            _messageBoxService.Warning(job.JobValidationError);
+            _messageBoxService.Warning(viewModel.JobValidationError);
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
