@@ -28,9 +28,9 @@ namespace VelviNex.Client.Preorder
         /// Call before the window is shown: the flag is copied into the view model only in
         /// Window_Loaded.
         /// </summary>
-        public void SetDatabaseFlag(bool flag)
+        public void SetDatabaseFlag(bool isPreOrderWithDatabase)
         {
-            _isPreOrderWithDatabase = flag;
+            _isPreOrderWithDatabase = isPreOrderWithDatabase;
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)

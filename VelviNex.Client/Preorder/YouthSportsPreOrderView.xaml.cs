@@ -29,9 +29,9 @@ namespace VelviNex.Client.Preorder
             
         }
 
-        public void SetDatabaseFlag(bool flag)
+        public void SetDatabaseFlag(bool isPreOrderWithDatabase)
         {
-            _isPreOrderWithDatabase = flag;
+            _isPreOrderWithDatabase = isPreOrderWithDatabase;
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
