@@ -15,6 +15,7 @@ using VelviNex.Client.Job;
 using VelviNex.Client.Search;
 using VelviNex.Core.Common.Contracts;
 using Autofac;
+using VelviNex.Facotry.Services;
 using VelviNex.Factory.Contracts;
 using VelviNex.Entities.ReadOnly;
 
@@ -670,14 +671,14 @@ namespace VelviNex.Client.JobOrder
                         // Checking personalized wallets pre-fills the text with the subject's
                         // first name. First throws if service 1003 is missing from
                         // CurrentServices.
-                        var walletService = _viewModel.CurrentServices.First(s => s.ServiceId == 1003);
+                        var walletService = _viewModel.CurrentServices.First(s => s.ServiceId == JobFactoryService.SERVICEID_PERSONALIZED);
                         walletService.ServiceValueText = _viewModel.CurrentSubject.FirstName;
                         walletTextBox.IsEnabled = true;
                         walletTextBox.Focus();
                     }
                     else
                     {
-                        var walletService = _viewModel.CurrentServices.First(s => s.ServiceId == 1003);
+                        var walletService = _viewModel.CurrentServices.First(s => s.ServiceId == JobFactoryService.SERVICEID_PERSONALIZED);
                         walletService.ServiceValueText = string.Empty;
                         walletService.EnableTextInput = false;
                         walletTextBox.IsEnabled = false;
@@ -698,7 +699,7 @@ namespace VelviNex.Client.JobOrder
                     }
                     else
                     {
-                        var gsService = _viewModel.CurrentServices.First(s => s.ServiceId == 1005);
+                        var gsService = _viewModel.CurrentServices.First(s => s.ServiceId == JobFactoryService.SERVICEID_GREENSCREEN);
                         gsService.ServiceValueText = string.Empty;
                         gsService.EnableTextInput = false;
                         gsTextBox.IsEnabled = false;
