@@ -239,13 +239,13 @@ namespace VelviNex.Client
             OnFileCloseJobCommand(obj);
             if (_jobOrderViewModel != null)
                 return;
-            var openJobViewModel = App.Resolve<LoadJobView>();
-            var result = openJobViewModel.ShowDialog();
+            var loadJobView = App.Resolve<LoadJobView>();
+            var result = loadJobView.ShowDialog();
             if (result == true)
             {
                 // The dialog's DataContext is assumed to be a LoadJobViewModel; any other type
                 // throws here.
-                var loadJobViewModel = (LoadJobViewModel)openJobViewModel.DataContext;
+                var loadJobViewModel = (LoadJobViewModel)loadJobView.DataContext;
                 var jobId = loadJobViewModel.CurrentJob.JobId;
                 // A new-job view model left from a cancelled new job must not stand for this job.
                 _jobViewModel = null;
