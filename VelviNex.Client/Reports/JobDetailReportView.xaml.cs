@@ -39,7 +39,7 @@ namespace VelviNex.Client.Reports
                 SetReportDataSources(reportData);
                 SetReportPath(reportData.JobType);
                 SetReportParameters(reportData);
-                SetReportTile(reportData.Job);
+                SetReportTitle(reportData.Job);
 
                 _reportViewer.RefreshReport();
 
@@ -80,7 +80,7 @@ namespace VelviNex.Client.Reports
                 _reportViewer.LocalReport.ReportPath = @"Reports\JobDetailReport.rdlc";
         }
 
-        private void SetReportTile(Job job)
+        private void SetReportTitle(Job job)
         {
             Title = $"Job Details Report:  {job.JobName} - {job.School}";
         }
