@@ -62,9 +62,9 @@ namespace VelviNex.Client.Print
 
         internal void Print(string text, School school, CardStock.CardStock cardStock)
         {
-            int cardSize = 0;
+            int cardCount = 0;
             // Text that is not an integer and negative counts are refused; zero is accepted.
-            if (!int.TryParse(text, out cardSize) || cardSize < 0)
+            if (!int.TryParse(text, out cardCount) || cardCount < 0)
             {
                 _messageBoxService.Show("Please enter a valid integer for the number of cards to print.");
                 return;
@@ -73,7 +73,7 @@ namespace VelviNex.Client.Print
             // A new printer is made for each print, using the subject data proxy from the
             // container.
             Printer printer = new Printer(App.Resolve<ISubjectDataProxyContract>(), _messageBoxService);
-            printer.PrintBlank(school, cardStock, cardSize);
+            printer.PrintBlank(school, cardStock, cardCount);
         }
 
         internal void Load()
