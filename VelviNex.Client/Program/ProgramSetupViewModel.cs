@@ -25,10 +25,10 @@ namespace VelviNex.Client.Program
                 return;
             }
 
-            var wrapped2 = _programView.datagrid1.SelectedItem as ProgramWrapper;
-            wrapped2.Program.ProgramDesc = text;
-            wrapped2.Program.EventTypeId = programType;
-            _programView.Update(wrapped2);
+            var selected = _programView.datagrid1.SelectedItem as ProgramWrapper;
+            selected.Program.ProgramDesc = text;
+            selected.Program.EventTypeId = programType;
+            _programView.Update(selected);
         }
     }
 }
