@@ -33,59 +33,59 @@ namespace VelviNex.Client.Print.CardStock
             int labelWidthPadding = 50;
 
             // Start in the upper left
-            int startX = nameWidthPadding + (height * row) + right_space + yPadding;
+            int startY = nameWidthPadding + (height * row) + right_space + yPadding;
             // Column 1 gives 50 + 350 + 5 + 31 = 436 across.
-            int startY = labelWidthPadding + (width * column) + right_space + yPadding;
+            int startX = labelWidthPadding + (width * column) + right_space + yPadding;
 
             if (_subjectValidation.HasName(subjectData))
             {
                 string name = subjectData.LastName + ", " + subjectData.FirstName;
-                graphics.DrawString(name, NameFont, black, startY, startX);
-                startX += (int)NameFont.GetHeight() + right_space;
+                graphics.DrawString(name, NameFont, black, startX, startY);
+                startY += (int)NameFont.GetHeight() + right_space;
             }
 
             if (subjectData.StudentId != null)
             {
-                graphics.DrawString("ID:" + subjectData.StudentId, DataFont, black, startY, startX);
+                graphics.DrawString("ID:" + subjectData.StudentId, DataFont, black, startX, startY);
             }
             // The line is reserved even without an ID, so grade and school keep fixed positions.
-            startX += (int)DataFont.GetHeight() + right_space;
+            startY += (int)DataFont.GetHeight() + right_space;
 
             if (subjectData.Grade != null && sortOrder != null && sortOrder.RenderGrade)
             {
-                graphics.DrawString("Gr:" + subjectData.Grade, DataFont, black, startY, startX);
+                graphics.DrawString("Gr:" + subjectData.Grade, DataFont, black, startX, startY);
             }
-            startX += (int)DataFont.GetHeight() + right_space;
+            startY += (int)DataFont.GetHeight() + right_space;
 
-            graphics.DrawString(schoolName, DataFont, black, startY, startX);
+            graphics.DrawString(schoolName, DataFont, black, startX, startY);
 
             // Right-aligned column, starting below the name line
-            startX = nameWidthPadding + (height * row) + yPadding + right_space + (int)NameFont.GetHeight() + right_space;
+            startY = nameWidthPadding + (height * row) + yPadding + right_space + (int)NameFont.GetHeight() + right_space;
 
             if (sortOrder != null)
             {
                 string sortData = sortOrder.GetSortDataA10(subjectData);
                 // Right-aligns by subtracting the measured width from the cell's right edge, 50 +
                 // 350 * (column + 1) less padding.
-                startY = labelWidthPadding + width * (column + 1) - right_space -
+                startX = labelWidthPadding + width * (column + 1) - right_space -
                          (int)graphics.MeasureString(sortData, NameFont).Width - yPadding;
-                graphics.DrawString(sortData, NameFont, black, startY, startX);
-                startX += (int)NameFont.GetHeight() + right_space;
+                graphics.DrawString(sortData, NameFont, black, startX, startY);
+                startY += (int)NameFont.GetHeight() + right_space;
             }
 
             if (sortOrder != null && sortOrder.RenderTeacher)
             {
-                startY = labelWidthPadding + width * (column + 1) - right_space -
+                startX = labelWidthPadding + width * (column + 1) - right_space -
                          (int)graphics.MeasureString(subjectData.Teacher, DataFont).Width - yPadding;
-                graphics.DrawString(subjectData.Teacher, DataFont, black, startY, startX);
-                startX += (int)DataFont.GetHeight() + right_space;
+                graphics.DrawString(subjectData.Teacher, DataFont, black, startX, startY);
+                startY += (int)DataFont.GetHeight() + right_space;
             }
 
             if (subjectData.Homeroom != null && sortOrder != null && sortOrder.RenderHomeroom)
             {
-                startY = labelWidthPadding + width * (column + 1) - right_space -
+                startX = labelWidthPadding + width * (column + 1) - right_space -
                          (int)graphics.MeasureString("Hr:" + subjectData.Homeroom, DataFont).Width - yPadding;
-                graphics.DrawString("Hr:" + subjectData.Homeroom, DataFont, black, startY, startX);
+                graphics.DrawString("Hr:" + subjectData.Homeroom, DataFont, black, startX, startY);
             }
 
             // Render the barcode in the lower right corner
@@ -95,14 +95,14 @@ namespace VelviNex.Client.Print.CardStock
 
             // Places the barcode above its digits, stacking upward from the cell's bottom edge, 25
             // + 200 * (row + 1).
-            var bottomX = nameWidthPadding + height * (row + 1) - right_space - (int)subjectIdSize.Height - right_space - (int)subjectIdDataSize.Height;
-            var bottomY = labelWidthPadding + width * (column + 1) - right_space - subjectIdDataSize.Width;
-            graphics.DrawString(SubjectIdDataFormatted, BarcodeFont, black, bottomY, bottomX);
+            var bottomY = nameWidthPadding + height * (row + 1) - right_space - (int)subjectIdSize.Height - right_space - (int)subjectIdDataSize.Height;
+            var bottomX = labelWidthPadding + width * (column + 1) - right_space - subjectIdDataSize.Width;
+            graphics.DrawString(SubjectIdDataFormatted, BarcodeFont, black, bottomX, bottomY);
 
-            var bottomXText = nameWidthPadding + height * (row + 1) - right_space - (int)subjectIdSize.Height;
+            var bottomYText = nameWidthPadding + height * (row + 1) - right_space - (int)subjectIdSize.Height;
             // Centers the digits under the barcode by lining up the midpoints of both strings.
-            var bottomYText = labelWidthPadding + width * (column + 1) - right_space - (int)(subjectIdDataSize.Width / 2) - (int)(subjectIdSize.Width / 2);
-            graphics.DrawString(string.Format("{0}", subjectData.SubjectInfoId), DataFont, black, bottomYText, bottomXText);
+            var bottomXText = labelWidthPadding + width * (column + 1) - right_space - (int)(subjectIdDataSize.Width / 2) - (int)(subjectIdSize.Width / 2);
+            graphics.DrawString(string.Format("{0}", subjectData.SubjectInfoId), DataFont, black, bottomXText, bottomYText);
 
         }
     }
