@@ -392,10 +392,10 @@ namespace VelviNex.Client.School
             // allowed.
             _progressWindow = new ProgressWindow();
             _importedRecords = 0;
-            var bw1 = new BackgroundWorker();
-            bw1.DoWork += ImportDoWork1;
-            bw1.RunWorkerCompleted += ImportRunWorkerCompleted;
-            bw1.RunWorkerAsync(viewModel);
+            var importWorker = new BackgroundWorker();
+            importWorker.DoWork += SaveImportsDoWork;
+            importWorker.RunWorkerCompleted += ImportRunWorkerCompleted;
+            importWorker.RunWorkerAsync(viewModel);
             _progressWindow.ShowDialog();
             if (_importFailed) return;
 
@@ -439,10 +439,10 @@ namespace VelviNex.Client.School
             // phase needs a fresh ProgressWindow instance.
             _progressWindow = new ProgressWindow();
 
-            var bw2 = new BackgroundWorker();
-            bw2.DoWork += ImportDoWork2;
-            bw2.RunWorkerCompleted += ImportRunWorkerCompleted;
-            bw2.RunWorkerAsync(viewModel);
+            var fieldsWorker = new BackgroundWorker();
+            fieldsWorker.DoWork += SaveFieldsDoWork;
+            fieldsWorker.RunWorkerCompleted += ImportRunWorkerCompleted;
+            fieldsWorker.RunWorkerAsync(viewModel);
             _progressWindow.ShowDialog();
             // The count comes only from SaveImports in the first phase; the second phase saves
             // mappings and does not change it.
@@ -459,12 +459,12 @@ namespace VelviNex.Client.School
             }
         }
 
-        private void ImportDoWork1(object sender, DoWorkEventArgs e)
+        private void SaveImportsDoWork(object sender, DoWorkEventArgs e)
         {
             var viewModel = e.Argument as ImportSchoolDatabaseViewModel;
             if (viewModel != null) _importedRecords = viewModel.SaveImports();
         }
-        private void ImportDoWork2(object sender, DoWorkEventArgs e)
+        private void SaveFieldsDoWork(object sender, DoWorkEventArgs e)
         {
             (e.Argument as ImportSchoolDatabaseViewModel)?.SaveFields();
         }
